@@ -152,7 +152,7 @@ public class Popup_Small : MonoBehaviour, IPopup
         scriptPrefab.btn_Yes.GetComponentInChildren<TMPro.TextMeshProUGUI>().text = LocalizationManager.instance.GetText(TextKeys.txt_gen_yes);
     }
 
-    public void SetContent(SmallPopUpType type, double amount, int index, bool doNotHide = false)
+    public void SetContent(SmallPopUpType type, double amount = 0, int index = -1, bool doNotHide = false)
     {
         etype = type;
         val = amount;

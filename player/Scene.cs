@@ -1,0 +1,251 @@
+// The host's part: builds the main scene in code as the scene file would, then the engine
+// stand-in wakes it. Used by the player and by the tests.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Scene
+{
+    /// <summary>
+    /// Root objects, one per manager, handler and popup, in the order their Awake runs:
+    /// localization and the game manager first, since GameManager.Awake reads the save.
+    /// </summary>
+    static readonly Type[] arr_roots = new Type[]
+    {
+        typeof(LocalizationManager), typeof(SoundManager), typeof(Popup_Manager), typeof(GameManager),
+        typeof(Buildings_Handler), typeof(Tab_Handler), typeof(Managers_Handler), typeof(Boost_Handler),
+        typeof(BonusTimer_Manager), typeof(Ad_Manager), typeof(Popup_AdBoost), typeof(Upgrade_Handler),
+        typeof(Elements_Handler), typeof(SpaceProgram_Handler), typeof(SpaceProgram_Controller),
+        typeof(Rocket_Controller), typeof(BGScroller), typeof(Gift_Handler), typeof(UFO_Manager),
+        typeof(Tutorial_Manager), typeof(ShopScreenSelector), typeof(Shop_Manager), typeof(IAP_Manager),
+        typeof(AnalyticsManager), typeof(Notification_Handler), typeof(CashUpgrade_Handler),
+        typeof(Goals_Handler), typeof(BuildingUpgradeMultiplier),
+        typeof(Popup_IdleProfits), typeof(Popup_News), typeof(Popup_Help), typeof(Popup_Goals),
+        typeof(Popup_Asteroid), typeof(Popup_Download), typeof(Settings_Handler), typeof(Popup_Small),
+        typeof(Popup_Reward), typeof(Popup_Lang), typeof(Popup_Prestige)
+    };
+
+    static GameObject p_prefabs;
+
+    /// <summary>
+    /// Builds the scene by name ("demo" or the main scene) and wakes it.
+    /// </summary>
+    public static void Load(string name)
+    {
+        EngineHost.Clear();
+        EngineHost.BeginScene();
+        if (name == "demo")
+        {
+            Root("SecurePlayerPrefsDemo", typeof(SecurePlayerPrefsDemo));
+        }
+        else
+        {
+            BuildMain();
+        }
+        EngineHost.EndScene();
+    }
+
+    static void BuildMain()
+    {
+        p_prefabs = new GameObject("Prefabs");
+        p_prefabs.SetActive(false);
+
+        GameObject canvas = Root("Canvas", typeof(AspectRatioFitter), typeof(CanvasScaler), typeof(SetAspectRatio));
+        Child(canvas, "MainPanel", typeof(CanvasSetStartPosition));
+        foreach (Type type in arr_roots)
+        {
+            Root(type.Name, type);
+        }
+        GameObject game = EngineHost.Find("GameManager");
+        game.AddComponent<ToastManager>();
+        GameManager manager = game.GetComponent<GameManager>();
+        for (int i = 0; i < DataConsts.NO_MODULES; i++)
+        {
+            GameObject module = Root("Module" + i, typeof(GameplayModule));
+            module.GetComponent<GameplayModule>().e_moduleType = (BuildingType)i;
+            manager.modules[i] = module;
+        }
+        manager.p_upgradeMultiplierObj = EngineHost.Find("BuildingUpgradeMultiplier");
+
+        // Rows and prefabs the code reaches through GetComponent
+        Goals_Handler goals = EngineHost.Find("Goals_Handler").GetComponent<Goals_Handler>();
+        goals.arr_moduleList = Children(goals.gameObject, "arr_moduleList", DataConsts.NO_GOALS_CAT, typeof(SetItemData_GoldAchivement));
+
+        Popup_Small small = EngineHost.Find("Popup_Small").GetComponent<Popup_Small>();
+        small.prefabTItleIcon = Prefab("prefabTItleIcon", typeof(SetItemData_Confirm));
+        small.prefabTitleText = Prefab("prefabTitleText", typeof(SetItemData_Confirm));
+        small.prefabText = Prefab("prefabText", typeof(SetItemData_Confirm));
+
+        Popup_Reward reward = EngineHost.Find("Popup_Reward").GetComponent<Popup_Reward>();
+        reward.prefab_Element = Prefab("prefab_Element", typeof(Set_ItemElemM), typeof(Element_Controller));
+        reward.rayAnim = Child(reward.gameObject, "rayAnim", typeof(SimpleAnim));
+
+        CashUpgrade_Handler cash = EngineHost.Find("CashUpgrade_Handler").GetComponent<CashUpgrade_Handler>();
+        cash.prefabListItem = Prefab("prefabListItem", typeof(SetItemData_CashUpgrade));
+
+        Shop_Manager shop = EngineHost.Find("Shop_Manager").GetComponent<Shop_Manager>();
+        shop.prefabItem = Prefab("prefabItem", typeof(Set_ItemShop));
+        shop.prefabStarter = Prefab("prefabStarter", typeof(Set_ItemShop), typeof(Shop_Special_Offer));
+        shop.prefabRocket = Prefab("prefabRocket", typeof(Set_ItemShop), typeof(Shop_Special_Offer));
+        shop.spawnRows = Children(shop.gameObject, "spawnRows", 4);
+        shop.spawnPoints = new GameObject[12];
+        for (int i = 0; i < shop.spawnPoints.Length; i++)
+        {
+            shop.spawnPoints[i] = Child(shop.spawnRows[i / 3], "spawnPoints_" + i);
+        }
+
+        // Every other empty reference, as the scene file would hold it
+        foreach (GameObject go in new List<GameObject>(EngineHost.Objects))
+        {
+            foreach (Component c in go.GetComponents<Component>())
+            {
+                if (c is MonoBehaviour)
+                {
+                    Fill(c, 0);
+                }
+            }
+        }
+        canvas.transform.SetAsFirstSibling();
+    }
+
+    static GameObject Root(string name, params Type[] components)
+    {
+        GameObject go = new GameObject(name, typeof(RectTransform));
+        if (Array.IndexOf(components, typeof(Button)) >= 0)
+        {
+            go.AddComponent<Image>();
+        }
+        foreach (Type type in components)
+        {
+            go.AddComponent(type);
+        }
+        return go;
+    }
+
+    static GameObject Child(GameObject parent, string name, params Type[] components)
+    {
+        GameObject go = Root(name, components);
+        go.transform.SetParent(parent.transform, false);
+        if (Array.IndexOf(components, typeof(Button)) >= 0)
+        {
+            Child(go, "Text", typeof(TextMeshProUGUI));
+        }
+        return go;
+    }
+
+    static GameObject[] Children(GameObject parent, string name, int count, params Type[] components)
+    {
+        GameObject[] arr = new GameObject[count];
+        for (int i = 0; i < count; i++)
+        {
+            arr[i] = Child(parent, name + "_" + i, components);
+        }
+        return arr;
+    }
+
+    /// <summary>
+    /// A prefab is kept under an inactive root, so it never wakes; its copies do.
+    /// </summary>
+    static GameObject Prefab(string name, params Type[] components)
+    {
+        GameObject go = Child(p_prefabs, name, components);
+        foreach (Component c in go.GetComponents<Component>())
+        {
+            if (c is MonoBehaviour)
+            {
+                Fill(c, 1);
+            }
+        }
+        return go;
+    }
+
+    /// <summary>
+    /// Fills each empty serialized reference field: a manager that exists already is referenced,
+    /// anything else becomes a child named after the field (a blank Sprite or AudioClip for art).
+    /// </summary>
+    static void Fill(Component c, int depth)
+    {
+        if (depth > 4)
+        {
+            return;
+        }
+        for (Type type = c.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
+        {
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (field.IsInitOnly || (!field.IsPublic && field.GetCustomAttribute<SerializeField>() == null))
+                {
+                    continue;
+                }
+                Type ft = field.FieldType;
+                if (ft.IsArray && IsReference(ft.GetElementType()))
+                {
+                    Array arr = (Array)field.GetValue(c);
+                    if (arr == null)
+                    {
+                        arr = Array.CreateInstance(ft.GetElementType(), 12);
+                        field.SetValue(c, arr);
+                    }
+                    for (int i = 0; i < arr.Length; i++)
+                    {
+                        if (IsNull(arr.GetValue(i)))
+                        {
+                            arr.SetValue(Make(c.gameObject, field.Name + "_" + i, ft.GetElementType(), depth), i);
+                        }
+                    }
+                }
+                else if (IsReference(ft) && IsNull(field.GetValue(c)))
+                {
+                    field.SetValue(c, Make(c.gameObject, field.Name, ft, depth));
+                }
+            }
+        }
+    }
+
+    static bool IsReference(Type type)
+    {
+        return typeof(GameObject).IsAssignableFrom(type) || typeof(Component).IsAssignableFrom(type)
+            || type == typeof(Sprite) || type == typeof(AudioClip);
+    }
+
+    static bool IsNull(object value)
+    {
+        return value == null || (value is UnityEngine.Object o && !o);
+    }
+
+    static object Make(GameObject parent, string name, Type type, int depth)
+    {
+        if (type == typeof(Sprite))
+        {
+            return new Sprite() { name = name };
+        }
+        if (type == typeof(AudioClip))
+        {
+            return new AudioClip() { name = name };
+        }
+        if (type == typeof(GameObject))
+        {
+            return Child(parent, name);
+        }
+        foreach (Type root in arr_roots)
+        {
+            if (type == root)
+            {
+                return EngineHost.Find(root.Name).GetComponent(type);
+            }
+        }
+        if (typeof(Transform).IsAssignableFrom(type))
+        {
+            GameObject child = type == typeof(Transform) ? Child(parent, name) : Child(parent, name, type);
+            return child.GetComponent(type);
+        }
+        GameObject go = Child(parent, name, type);
+        Component made = go.GetComponent(type);
+        Fill(made, depth + 1);
+        return made;
+    }
+}

@@ -1,0 +1,6 @@
+public enum ElementUpgradeType
+{
+    Common = 0,
+    Rare,
+    Epic
+}

@@ -1,0 +1,6 @@
+public enum PopupPriority
+{
+    LOW = 0,
+    MEDIUM,
+    HIGH
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+
+[RequireComponent(typeof(AnimPopup))]
+public class Popup_IdleProfits : MonoBehaviour, IPopup
+{
+    public static Popup_IdleProfits instance = null;
+
+    void Awake()
+    {
+        if (instance == null)
+        {
+            instance = this;
+        }
+        else if (instance != this)
+        {
+            Destroy(gameObject);
+        }
+    }
+
+    private PopupController popupController = new PopupController();
+
+    public PopupController GetPopupController()
+    {
+        popupController.SetAnimPopup(GetComponent<AnimPopup>(), OnShow, OnHide);
+        return popupController;
+    }
+
+    public void OnShow()
+    {
+    }
+
+    public void OnHide(bool backEvent)
+    {
+    }
+
+    public void StartW()
+    {
+    }
+
+    public void SetContent(double qty, double time)
+    {
+    }
+}
