@@ -69,6 +69,7 @@ public static class Scene
             module.GetComponent<GameplayModule>().e_moduleType = (BuildingType)i;
             manager.modules[i] = module;
         }
+        manager.btn_videoAd = Child(game, "btn_videoAd", typeof(Button), typeof(AnimButton)).GetComponent<Button>();
         manager.p_upgradeMultiplierObj = EngineHost.Find("BuildingUpgradeMultiplier");
 
         // Rows and prefabs the code reaches through GetComponent

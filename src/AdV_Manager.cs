@@ -142,7 +142,8 @@ public sealed class AdV_Manager
     // UPGRADES
 
     /// <summary>
-    /// The next level's price: base cost times the growth per level, less the manager's discount.
+    /// The next level's price: base cost times the growth per level past the first, less the
+    /// manager's discount.
     /// </summary>
     public double GetBuildingUpgradeCost(BuildingType type)
     {
@@ -184,7 +185,7 @@ public sealed class AdV_Manager
     double GetLevelCost(BuildingType type)
     {
         BuildingData data = DataManager.Instance.GetBuildingData(type);
-        double cost = DataConsts.arr_baseBuildingCost[(int)type] * Math.Pow(DataConsts.arr_buildingCostCoef[(int)type], data.n_level);
+        double cost = DataConsts.arr_baseBuildingCost[(int)type] * Math.Pow(DataConsts.arr_buildingCostCoef[(int)type], Math.Max(0, data.n_level - 1));
         if (data.n_manager >= 0)
         {
             cost *= 1 - FileManager.Instance.GetManagerDiscount(data.n_manager);
