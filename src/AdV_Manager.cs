@@ -142,8 +142,7 @@ public sealed class AdV_Manager
     // UPGRADES
 
     /// <summary>
-    /// The next level's price: base cost times the growth per level past the first, less the
-    /// manager's discount.
+    /// The next level's price.
     /// </summary>
     public double GetBuildingUpgradeCost(BuildingType type)
     {
@@ -155,9 +154,13 @@ public sealed class AdV_Manager
     /// </summary>
     public double GetBuildingMultipleUpgradeCost(BuildingType type, int levels, int multiIndex)
     {
-        double coef = DataConsts.arr_buildingCostCoef[(int)type];
-        double first = GetLevelCost(type);
-        return first * (Math.Pow(coef, levels) - 1) / (coef - 1);
+        int level = DataManager.Instance.GetBuildingData(type).n_level;
+        double cost = 0;
+        for (int i = 0; i < levels; i++)
+        {
+            cost += GetLevelCost(type, level + i);
+        }
+        return cost;
     }
 
     /// <summary>
@@ -167,25 +170,32 @@ public sealed class AdV_Manager
     public BuildingUpgradeMaxData GetBuildingMaxUpgradeCost(BuildingType type)
     {
         BuildingUpgradeMaxData maxData = new BuildingUpgradeMaxData();
-        double coef = DataConsts.arr_buildingCostCoef[(int)type];
-        double first = GetLevelCost(type);
+        int level = DataManager.Instance.GetBuildingData(type).n_level;
         double money = DataManager.Instance.GetGameData().f_totalMoney;
+        double next = GetLevelCost(type, level);
 
-        int levels = (int)Math.Floor(Math.Log(money * (coef - 1) / first + 1) / Math.Log(coef));
-        while (levels > 0 && GetBuildingMultipleUpgradeCost(type, levels, 3) > money)
+        while (maxData.cost + next <= money)
         {
-            levels--;
+            maxData.cost += next;
+            maxData.levels++;
+            next = GetLevelCost(type, level + (int)maxData.levels);
         }
 
-        maxData.levels = levels;
-        maxData.cost = levels > 0 ? GetBuildingMultipleUpgradeCost(type, levels, 3) : first;
+        if (maxData.levels == 0)
+        {
+            maxData.cost = next;
+        }
         return maxData;
     }
 
-    double GetLevelCost(BuildingType type)
+    /// <summary>
+    /// The price of the level after this one: base cost times the growth per level past the first,
+    /// less a hired manager's discount.
+    /// </summary>
+    double GetLevelCost(BuildingType type, int level)
     {
         BuildingData data = DataManager.Instance.GetBuildingData(type);
-        double cost = DataConsts.arr_baseBuildingCost[(int)type] * Math.Pow(DataConsts.arr_buildingCostCoef[(int)type], Math.Max(0, data.n_level - 1));
+        double cost = DataConsts.arr_baseBuildingCost[(int)type] * Math.Pow(DataConsts.arr_buildingCostCoef[(int)type], Math.Max(0, level - 1));
         if (data.n_manager >= 0)
         {
             cost *= 1 - FileManager.Instance.GetManagerDiscount(data.n_manager);

@@ -1107,5 +1107,11 @@ public class GameManager : MonoBehaviour
 
     public void RefreshSpaceRacePointsDisp(int val = 0)
     {
+        txt_spaceRacePoints.text = AdV_Manager.Instance.GetSpaceRacePoints().ToString();
+
+        if (val > 0)
+        {
+            ShowToast(String.Format(TextsConsts.txt_srp_xp, val));
+        }
     }
 }

@@ -7,7 +7,6 @@ using UnityEngine;
 /// </summary>
 public class ToastManager : MonoBehaviour
 {
-    public GameObject p_toast;
     public TextMeshProUGUI txt_toast;
 
     private static readonly float TOAST_TIME = 2.5f;
@@ -16,13 +15,13 @@ public class ToastManager : MonoBehaviour
 
     void Start()
     {
-        p_toast.SetActive(false);
+        txt_toast.gameObject.SetActive(false);
     }
 
     public void ShowToast(string text)
     {
         txt_toast.text = text;
-        p_toast.SetActive(true);
+        txt_toast.gameObject.SetActive(true);
 
         if (p_hide != null)
         {
@@ -35,6 +34,6 @@ public class ToastManager : MonoBehaviour
     IEnumerator WaitAndHide()
     {
         yield return new WaitForSeconds(TOAST_TIME);
-        p_toast.SetActive(false);
+        txt_toast.gameObject.SetActive(false);
     }
 }
