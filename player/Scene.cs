@@ -99,6 +99,18 @@ public static class Scene
             shop.spawnPoints[i] = Child(shop.spawnRows[i / 3], "spawnPoints_" + i);
         }
 
+        // Issues 8 and 9: the HUD's settings and shop buttons; the shop tab's panel is the shop; each shop row's buy button
+        Child(game, "btn_settings", typeof(Button)).GetComponent<Button>().onClick.AddListener(() => Popup_Manager.instance.ShowPopup(PopupType.SETTINGS));
+        Child(game, "btn_shop", typeof(Button)).GetComponent<Button>().onClick.AddListener(() => ShopScreenSelector.instance.ShowShop());
+        Tab_Handler tabs = EngineHost.Find("Tab_Handler").GetComponent<Tab_Handler>();
+        tabs.arr_tabPanels[(int)TabEnum.TAB_SHOP] = shop.gameObject;
+        tabs.arr_tabButtons[(int)TabEnum.TAB_SHOP] = Child(tabs.gameObject, "arr_tabButtons_4", typeof(Button)).GetComponent<Button>();
+        tabs.arr_tabButtons[(int)TabEnum.TAB_SHOP].onClick.AddListener(() => ShopScreenSelector.instance.ShowShop());
+        foreach (GameObject item in new GameObject[] { shop.prefabItem, shop.prefabStarter, shop.prefabRocket })
+        {
+            Child(item, "btn_buy", typeof(Button));
+        }
+
         // Every other empty reference, as the scene file would hold it
         foreach (GameObject go in new List<GameObject>(EngineHost.Objects))
         {

@@ -1,9 +1,12 @@
+using TMPro;
 using UnityEngine;
 
 [RequireComponent(typeof(AnimPopup))]
 public class Popup_Download : MonoBehaviour, IPopup
 {
     public static Popup_Download instance = null;
+
+    public TextMeshProUGUI txt_content;
 
     void Awake()
     {
@@ -33,7 +36,11 @@ public class Popup_Download : MonoBehaviour, IPopup
     {
     }
 
+    /// <summary>
+    /// data is the version number the player is asked to download.
+    /// </summary>
     public void SetData(int data)
     {
+        txt_content.text = string.Format(LocalizationManager.instance.GetText(TextKeys.txt_download_content), data);
     }
 }

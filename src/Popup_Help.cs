@@ -1,9 +1,13 @@
+using TMPro;
 using UnityEngine;
 
 [RequireComponent(typeof(AnimPopup))]
 public class Popup_Help : MonoBehaviour, IPopup
 {
     public static Popup_Help instance = null;
+
+    public TextMeshProUGUI txt_title;
+    public TextMeshProUGUI txt_help;
 
     void Awake()
     {
@@ -27,6 +31,8 @@ public class Popup_Help : MonoBehaviour, IPopup
 
     public void OnShow()
     {
+        txt_title.text = LocalizationManager.instance.GetText(TextKeys.txt_settings_help);
+        txt_help.text = LocalizationManager.instance.GetText(TextKeys.txt_help_content);
     }
 
     public void OnHide(bool backEvent)

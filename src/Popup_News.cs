@@ -1,9 +1,12 @@
+using TMPro;
 using UnityEngine;
 
 [RequireComponent(typeof(AnimPopup))]
 public class Popup_News : MonoBehaviour, IPopup
 {
     public static Popup_News instance = null;
+
+    public TextMeshProUGUI txt_news;
 
     void Awake()
     {
@@ -35,5 +38,6 @@ public class Popup_News : MonoBehaviour, IPopup
 
     public void SetData(string data)
     {
+        txt_news.text = data;
     }
 }

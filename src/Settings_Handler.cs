@@ -363,6 +363,7 @@ public class Settings_Handler : MonoBehaviour, IPopup
     {
         DataManager.Instance.GetGameData().n_noBtnClicks++;
         Popup_Manager.instance.ClosePopup(false);
+        Popup_Manager.instance.ShowPopup(PopupType.HELP);
         AnalyticsManager.instance.ReportDesignEvent("Help:Open");
     }
 

@@ -16,7 +16,12 @@ public class ShopScreenSelector : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Brings the shop tab forward and lays out the shop.
+    /// </summary>
     public void ShowShop()
     {
+        Tab_Handler.instance.SetFocus(TabEnum.TAB_SHOP);
+        Shop_Manager.instance.OnShow();
     }
 }
