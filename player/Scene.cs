@@ -99,6 +99,15 @@ public static class Scene
             shop.spawnPoints[i] = Child(shop.spawnRows[i / 3], "spawnPoints_" + i);
         }
 
+        // Issue 12: the tutorial panel holds its text, characters, hand and OK button
+        Tutorial_Manager tutorial = EngineHost.Find("Tutorial_Manager").GetComponent<Tutorial_Manager>();
+        tutorial.p_panel = Child(tutorial.gameObject, "p_panel");
+        tutorial.txt_tutorial = Child(tutorial.p_panel, "txt_tutorial", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>();
+        tutorial.p_characterL = Child(tutorial.p_panel, "p_characterL", typeof(Image));
+        tutorial.p_characterR = Child(tutorial.p_panel, "p_characterR", typeof(Image));
+        tutorial.p_hand = Child(tutorial.p_panel, "p_hand", typeof(Image));
+        tutorial.btn_ok = Child(tutorial.p_panel, "btn_ok", typeof(Button)).GetComponent<Button>();
+
         // Every other empty reference, as the scene file would hold it
         foreach (GameObject go in new List<GameObject>(EngineHost.Objects))
         {
