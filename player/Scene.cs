@@ -99,6 +99,30 @@ public static class Scene
             shop.spawnPoints[i] = Child(shop.spawnRows[i / 3], "spawnPoints_" + i);
         }
 
+        // Issue 5: the boost elements with their progress bars, the HUD timers holding their texts,
+        // the video button showing the video boost popup
+        Boost_Handler boosts = EngineHost.Find("Boost_Handler").GetComponent<Boost_Handler>();
+        boosts.boost_script_1 = Child(boosts.gameObject, "boost_script_1", typeof(SetBoostElement), typeof(ProgressBar)).GetComponent<SetBoostElement>();
+        boosts.boost_script_2 = Child(boosts.gameObject, "boost_script_2", typeof(SetBoostElement), typeof(ProgressBar)).GetComponent<SetBoostElement>();
+        foreach (SetBoostElement element in new SetBoostElement[] { boosts.boost_script_1, boosts.boost_script_2 })
+        {
+            element.timer = Child(element.gameObject, "timer");
+            element.txt_Timer = Child(element.timer, "txt_Timer", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>();
+        }
+        boosts.hudTimer_Video = Child(boosts.gameObject, "hudTimer_Video");
+        boosts.hud_Video = Child(boosts.hudTimer_Video, "hud_Video", typeof(SetBoostHudElement)).GetComponent<SetBoostHudElement>();
+        BonusTimer_Manager timers = EngineHost.Find("BonusTimer_Manager").GetComponent<BonusTimer_Manager>();
+        TextMeshProUGUI HudTimer(int i, string name)
+        {
+            timers.arr_timers[i] = Child(timers.gameObject, "arr_timers_" + i);
+            return Child(timers.arr_timers[i], name, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>();
+        }
+        boosts.txt_timer_x4 = HudTimer(0, "txt_timer_x4");
+        boosts.txt_timer_x3 = HudTimer(1, "txt_timer_x3");
+        boosts.txt_timer_x10 = HudTimer(2, "txt_timer_x10");
+        boosts.txt_timer_x50 = HudTimer(3, "txt_timer_x50");
+        manager.btn_videoAd.onClick.AddListener(EngineHost.Find("Popup_AdBoost").GetComponent<Popup_AdBoost>().Show);
+
         // Every other empty reference, as the scene file would hold it
         foreach (GameObject go in new List<GameObject>(EngineHost.Objects))
         {

@@ -1,8 +1,14 @@
+using System;
 using UnityEngine;
 
 public class Ad_Manager : MonoBehaviour
 {
     public static Ad_Manager instance = null;
+
+    /// <summary>
+    /// What the video being shown pays when its reward comes.
+    /// </summary>
+    private Action p_onReward;
 
     void Awake()
     {
@@ -14,10 +20,34 @@ public class Ad_Manager : MonoBehaviour
         {
             Destroy(gameObject);
         }
+        IronSourceEvents.onRewardedVideoAdRewardedEvent += OnRewarded;
+    }
+
+    void OnDestroy()
+    {
+        IronSourceEvents.onRewardedVideoAdRewardedEvent -= OnRewarded;
     }
 
     public bool IsVideoAdAvailable()
     {
-        return false;
+        return IronSource.Agent.isRewardedVideoAvailable();
+    }
+
+    public void ShowRewardedVideo(Action onReward)
+    {
+        p_onReward = onReward;
+        GameManager.videoAdDisplayed = true;
+        IronSource.Agent.showRewardedVideo();
+    }
+
+    void OnRewarded(IronSourcePlacement placement)
+    {
+        DataManager.Instance.GetGameData().n_stat_noAds++;
+        Action reward = p_onReward;
+        p_onReward = null;
+        if (reward != null)
+        {
+            reward();
+        }
     }
 }

@@ -414,7 +414,7 @@ public class GameSaveData
         p_boostDataList = new List<BoostData>(DataConsts.NO_BOOST);
         for (int i = 0; i < DataConsts.NO_BOOST; i++)
         {
-            BoostData tmpData = new BoostData();
+            BoostData tmpData = new BoostData((BoostType)i, 0, 0, false, false);
             p_boostDataList.Add(tmpData);
         }
 
@@ -703,7 +703,7 @@ public class GameSaveData
         p_boostDataList = new List<BoostData>(DataConsts.NO_BOOST);
         for (int i = 0; i < DataConsts.NO_BOOST; i++)
         {
-            BoostData tmpData = new BoostData();
+            BoostData tmpData = new BoostData((BoostType)i, 0, 0, false, false);
             p_boostDataList.Add(tmpData);
         }
 
