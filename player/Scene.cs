@@ -99,6 +99,13 @@ public static class Scene
             shop.spawnPoints[i] = Child(shop.spawnRows[i / 3], "spawnPoints_" + i);
         }
 
+        // Issue 6: the goal rows live in the goals popup, which the HUD's goals button shows
+        foreach (GameObject row in goals.arr_moduleList)
+        {
+            row.transform.SetParent(EngineHost.Find("Popup_Goals").transform, false);
+        }
+        Child(game, "btn_goals", typeof(Button)).GetComponent<Button>().onClick.AddListener(() => Popup_Manager.instance.ShowPopup(PopupType.GOALS));
+
         // Every other empty reference, as the scene file would hold it
         foreach (GameObject go in new List<GameObject>(EngineHost.Objects))
         {

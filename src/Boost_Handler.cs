@@ -61,6 +61,10 @@ public class Boost_Handler : MonoBehaviour
     {
     }
 
+    public void StartBoost(BoostType type)
+    {
+    }
+
     public bool IsBoostVideoAdRunning()
     {
         return false;

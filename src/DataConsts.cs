@@ -14,7 +14,7 @@ public static class DataConsts
 
     // BUILDINGS
     public static readonly string[] arr_buildingUpgradeNames = new string[]
-    { "Capstone", "VAH", "Lab", "Mining", "Energy", "Media", "Army", "Tourism" };
+    { "Capstone", "VAH", "Lab", "Mining", "Energy", "Media", "Army", "Tourism", "All buildings" };
 
     /// <summary>
     /// The first building's first upgrade and the unlock price of the others.

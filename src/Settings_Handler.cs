@@ -352,6 +352,7 @@ public class Settings_Handler : MonoBehaviour, IPopup
 
     public void OnPrestigeBtn()
     {
+        Popup_Manager.instance.ShowPopup(PopupType.PRESTIGE, PopupPriority.MEDIUM);
     }
 
     public void OnCreditsBtn()

@@ -149,7 +149,7 @@ public class Popup_Small : MonoBehaviour, IPopup
         // The clone is new on every SetContent call, so only one listener is ever attached to its
         // Yes button.
         scriptPrefab.btn_Yes.onClick.AddListener(OnClickYes);
-        scriptPrefab.btn_Yes.GetComponentInChildren<TMPro.TextMeshProUGUI>().text = LocalizationManager.instance.GetText(TextKeys.txt_gen_yes);
+        scriptPrefab.btn_Yes.GetComponentInChildren<TMPro.TextMeshProUGUI>(true).text = LocalizationManager.instance.GetText(TextKeys.txt_gen_yes);
     }
 
     public void SetContent(SmallPopUpType type, double amount = 0, int index = -1, bool doNotHide = false)
