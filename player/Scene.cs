@@ -144,6 +144,13 @@ public static class Scene
         boosts.txt_timer_x50 = HudTimer(3, "txt_timer_x50");
         manager.btn_videoAd.onClick.AddListener(EngineHost.Find("Popup_AdBoost").GetComponent<Popup_AdBoost>().Show);
 
+        // Issue 6: the goal rows live in the goals popup, which the HUD's goals button shows
+        foreach (GameObject row in goals.arr_moduleList)
+        {
+            row.transform.SetParent(EngineHost.Find("Popup_Goals").transform, false);
+        }
+        Child(game, "btn_goals", typeof(Button)).GetComponent<Button>().onClick.AddListener(() => Popup_Manager.instance.ShowPopup(PopupType.GOALS));
+
         // Every other empty reference, as the scene file would hold it
         foreach (GameObject go in new List<GameObject>(EngineHost.Objects))
         {
