@@ -99,6 +99,29 @@ public static class Scene
             shop.spawnPoints[i] = Child(shop.spawnRows[i / 3], "spawnPoints_" + i);
         }
 
+        // Issue 10: the launch button and its listener, the asteroid prefab, the bound box at the
+        // bottom of the flight, the rocket below the screen, the background's scroll, and a row
+        // with its convert button for each building's elements
+        SpaceProgram_Handler sp = EngineHost.Find("SpaceProgram_Handler").GetComponent<SpaceProgram_Handler>();
+        sp.btn_launch = Child(sp.gameObject, "btn_launch", typeof(Button), typeof(Animator)).GetComponent<Button>();
+        sp.btn_launch.onClick.AddListener(sp.OnBtnLaunch);
+        GameObject flight = EngineHost.Find("SpaceProgram_Controller");
+        flight.GetComponent<SpaceProgram_Controller>().p_asteroid = Prefab("p_asteroid", typeof(Asteroid_Controller), typeof(BoxCollider2D));
+        GameObject bound = Child(flight, "BoundBox", typeof(BoundBox), typeof(BoxCollider2D));
+        bound.transform.localPosition = new Vector3(0, -1000, 0);
+        bound.GetComponent<BoxCollider2D>().size = new Vector2(2000, 100);
+        EngineHost.Find("Rocket_Controller").transform.localPosition = new Vector3(0, -1230, 0);
+        BGScroller bg = EngineHost.Find("BGScroller").GetComponent<BGScroller>();
+        bg.scrollSpeed = 100;
+        bg.tileSizeZ = 1920;
+        Elements_Handler elements = EngineHost.Find("Elements_Handler").GetComponent<Elements_Handler>();
+        for (int i = 0; i < DataConsts.NO_MODULES; i++)
+        {
+            GameObject row = Child(elements.gameObject, "arr_elemRows_" + i, typeof(Set_ElementUpgrade));
+            elements.arr_elemRows[i] = row.GetComponent<Set_ElementUpgrade>();
+            elements.arr_btnConvert[i] = Child(row, "btn_convert", typeof(Button)).GetComponent<Button>();
+        }
+
         // Every other empty reference, as the scene file would hold it
         foreach (GameObject go in new List<GameObject>(EngineHost.Objects))
         {

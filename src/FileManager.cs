@@ -451,6 +451,8 @@ public sealed class FileManager
 
     public String GetSP_Name(int index)
     {
+        // Clamped to the last mission like the times and costs.
+        index = Math.Min(index, p_spaceProgramData.arr_spNames.Count - 1);
         return p_spaceProgramData.arr_spNames[index];
     }
 
