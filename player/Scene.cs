@@ -99,6 +99,12 @@ public static class Scene
             shop.spawnPoints[i] = Child(shop.spawnRows[i / 3], "spawnPoints_" + i);
         }
 
+        // Issue 11: the UFO is tapped through its collider and tag; its tap effect has an Animator
+        UFO_Manager ufoManager = EngineHost.Find("UFO_Manager").GetComponent<UFO_Manager>();
+        ufoManager.ufo = Child(ufoManager.gameObject, "ufo", typeof(BoxCollider2D), typeof(UFO_Handler)).GetComponent<UFO_Handler>();
+        ufoManager.ufo.gameObject.tag = "UFO";
+        ufoManager.ufo.ufoFX = Child(ufoManager.ufo.gameObject, "ufoFX", typeof(Animator));
+
         // Every other empty reference, as the scene file would hold it
         foreach (GameObject go in new List<GameObject>(EngineHost.Objects))
         {

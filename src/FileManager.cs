@@ -378,6 +378,14 @@ public sealed class FileManager
         return p_managerBonuses.arr_steps[0];
     }
 
+    /// <summary>
+    /// Number of manager levels in the table: 0 is hired, the last is maxed.
+    /// </summary>
+    public int GetManagerLevels()
+    {
+        return p_managerBonuses.arr_steps.Count;
+    }
+
     public float GetManagerDiscount(int level)
     {
         if (level > 0)
