@@ -81,6 +81,9 @@ public class SpaceProgramTests
     public void TimeUpGrantsTheRewardShowsItAndAdvancesTheMission()
     {
         Launch();
+        // Config gives gold one time in four; none here, so the elements show first.
+        DataManager.Instance.GetConfigData().n_sp_gold_chance = 0;
+        AdV_Manager.Instance.InitRewardChances();
         TestGame.Data.f_progStartTimestamp -= 31;
         Program.Run(2);
         Assert.Equal(1, TestGame.Data.n_progIndex);
