@@ -19,4 +19,35 @@ public class BackgroundTests
         Program.Command("pause");
         Assert.Empty(AndroidNotificationCenter.Scheduled);
     }
+
+    [Fact]
+    public void CheatButtonSchedulesTheTestNotificationInTenSeconds()
+    {
+        TestGame.NewGame();
+        TestGame.Click("GameManager/btn_cheatMoney");
+        Assert.Equal("Hello", AndroidNotificationCenter.Scheduled[0].Text);
+        Assert.InRange((AndroidNotificationCenter.Scheduled[0].FireTime - DateTime.Now).TotalSeconds, 9, 10);
+        Program.Command("resume");
+    }
+
+    [Fact]
+    public void TallScreenTakesTheTallLayoutAndTheNormalOneDoesNot()
+    {
+        try
+        {
+            foreach (int height in new[] { 2160, 1920 })
+            {
+                UnityEngine.Screen.SetResolution(1080, height, true);
+                SetAspectRatio.tallDisplayFlag = false;
+                TestGame.NewGame();
+                bool tall = height == 2160;
+                Assert.Equal(tall, SetAspectRatio.tallDisplayFlag);
+                Assert.Equal(tall ? 50 : 170, TestGame.Get<UnityEngine.RectTransform>("Canvas/MainPanel").offsetMin.y);
+            }
+        }
+        finally
+        {
+            SetAspectRatio.tallDisplayFlag = false;
+        }
+    }
 }
