@@ -5,7 +5,7 @@ public class UFO_Manager : MonoBehaviour
     public static UFO_Manager instance = null;
 
     public UFO_Handler ufo;
-    public UFO_Waypoints[] arr_paths;
+    private UFO_Waypoints[] arr_paths;
 
     [Header("UFO")]
     public float f_interval = 90f;
