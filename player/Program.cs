@@ -15,6 +15,11 @@ public static class Program
 
     static Dictionary<string, string> p_screen = new Dictionary<string, string>();
 
+    /// <summary>
+    /// In the background no frames run.
+    /// </summary>
+    static bool b_paused = false;
+
     public static int Main(string[] args)
     {
         string scene = "main";
@@ -117,13 +122,22 @@ public static class Program
                 {
                     return false;
                 }
-                Wait(seconds);
+                if (b_paused)
+                {
+                    Thread.Sleep(TimeSpan.FromSeconds(seconds));
+                }
+                else
+                {
+                    Wait(seconds);
+                }
                 return true;
             case "pause":
+                b_paused = true;
                 EngineHost.Broadcast("OnApplicationFocus", false);
                 EngineHost.Broadcast("OnApplicationPause", true);
                 return true;
             case "resume":
+                b_paused = false;
                 EngineHost.Broadcast("OnApplicationPause", false);
                 EngineHost.Broadcast("OnApplicationFocus", true);
                 Run(1);
@@ -146,7 +160,8 @@ public static class Program
             return true;
         }
         button.onClick.Invoke();
-        Run(1);
+        // the frames a popup asked for takes to show
+        Run(3);
         return true;
     }
 
@@ -239,7 +254,31 @@ public static class Program
                 screen[PathOf(go) + " [button]"] = button.interactable ? "can be pressed" : "off";
             }
         }
+        // The layout: what SetAspectRatio, CanvasSetStartPosition and BGScroller set
+        GameObject canvas = EngineHost.Find("Canvas");
+        if (canvas)
+        {
+            List<RectTransform> rects = new List<RectTransform>() { EngineHost.Find("Canvas/MainPanel").GetComponent<RectTransform>() };
+            foreach (System.Reflection.FieldInfo field in typeof(SetAspectRatio).GetFields())
+            {
+                if (field.GetValue(canvas.GetComponent<SetAspectRatio>()) is RectTransform rect && rect && rect.gameObject.activeInHierarchy)
+                {
+                    rects.Add(rect);
+                }
+            }
+            foreach (RectTransform rect in rects)
+            {
+                screen[PathOf(rect.gameObject) + " [layout]"] = "offsetMin " + Vec(rect.offsetMin) + " offsetMax " + Vec(rect.offsetMax) + " size " + Vec(rect.sizeDelta);
+            }
+            screen["Canvas [scaler]"] = "match " + canvas.GetComponent<CanvasScaler>().matchWidthOrHeight;
+            screen["BGScroller [tile]"] = EngineHost.Find("BGScroller").GetComponent<BGScroller>().tileSizeZ.ToString();
+        }
         return screen;
+    }
+
+    static string Vec(Vector2 v)
+    {
+        return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0}, {1})", v.x, v.y);
     }
 
     static void PrintChanges()

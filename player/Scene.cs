@@ -56,6 +56,22 @@ public static class Scene
 
         GameObject canvas = Root("Canvas", typeof(AspectRatioFitter), typeof(CanvasScaler), typeof(SetAspectRatio));
         Child(canvas, "MainPanel", typeof(CanvasSetStartPosition));
+        // The tab panels the layout names, each with the display it moves; the space program's
+        // panel is no tab
+        SetAspectRatio layout = canvas.GetComponent<SetAspectRatio>();
+        RectTransform Panel(GameObject parent, string name)
+        {
+            return Child(parent, name).GetComponent<RectTransform>();
+        }
+        layout.tabB = Panel(canvas, "tabB");
+        layout.dispB = Panel(layout.tabB.gameObject, "dispB");
+        layout.tabM = Panel(canvas, "tabM");
+        layout.dispM = Panel(layout.tabM.gameObject, "dispM");
+        layout.tabBoosts = Panel(canvas, "tabBoosts");
+        layout.scrollView = Panel(layout.tabBoosts.gameObject, "scrollView");
+        layout.tabE = Panel(canvas, "tabE");
+        layout.hudE = Panel(layout.tabE.gameObject, "hudE");
+        layout.tabShop = Panel(canvas, "tabShop");
         foreach (Type type in arr_roots)
         {
             Root(type.Name, type);
@@ -65,7 +81,7 @@ public static class Scene
         GameManager manager = game.GetComponent<GameManager>();
         for (int i = 0; i < DataConsts.NO_MODULES; i++)
         {
-            GameObject module = Root("Module" + i, typeof(GameplayModule));
+            GameObject module = Child(layout.tabB.gameObject, "Module" + i, typeof(GameplayModule));
             module.GetComponent<GameplayModule>().e_moduleType = (BuildingType)i;
             manager.modules[i] = module;
         }
@@ -99,11 +115,13 @@ public static class Scene
             shop.spawnPoints[i] = Child(shop.spawnRows[i / 3], "spawnPoints_" + i);
         }
 
-        // Issues 8 and 9: the HUD's settings and shop buttons; the shop tab's panel is the shop; each shop row's buy button
+        // The HUD's settings and shop buttons; the tabs' panels in TabEnum's order, the shop in its
+        // own; each shop row's buy button
         Child(game, "btn_settings", typeof(Button)).GetComponent<Button>().onClick.AddListener(() => Popup_Manager.instance.ShowPopup(PopupType.SETTINGS));
         Child(game, "btn_shop", typeof(Button)).GetComponent<Button>().onClick.AddListener(() => ShopScreenSelector.instance.ShowShop());
         Tab_Handler tabs = EngineHost.Find("Tab_Handler").GetComponent<Tab_Handler>();
-        tabs.arr_tabPanels[(int)TabEnum.TAB_SHOP] = shop.gameObject;
+        tabs.arr_tabPanels = new GameObject[] { layout.tabB.gameObject, layout.tabM.gameObject, layout.tabBoosts.gameObject, layout.tabE.gameObject, layout.tabShop.gameObject };
+        shop.transform.SetParent(layout.tabShop, false);
         tabs.arr_tabButtons[(int)TabEnum.TAB_SHOP] = Child(tabs.gameObject, "arr_tabButtons_4", typeof(Button)).GetComponent<Button>();
         tabs.arr_tabButtons[(int)TabEnum.TAB_SHOP].onClick.AddListener(() => ShopScreenSelector.instance.ShowShop());
         foreach (GameObject item in new GameObject[] { shop.prefabItem, shop.prefabStarter, shop.prefabRocket })
@@ -111,7 +129,7 @@ public static class Scene
             Child(item, "btn_buy", typeof(Button));
         }
 
-        // Issue 12: the tutorial panel holds its text, characters, hand and OK button
+        // The tutorial panel holds its text, characters, hand and OK button
         Tutorial_Manager tutorial = EngineHost.Find("Tutorial_Manager").GetComponent<Tutorial_Manager>();
         tutorial.p_panel = Child(tutorial.gameObject, "p_panel");
         tutorial.txt_tutorial = Child(tutorial.p_panel, "txt_tutorial", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>();
@@ -120,7 +138,7 @@ public static class Scene
         tutorial.p_hand = Child(tutorial.p_panel, "p_hand", typeof(Image));
         tutorial.btn_ok = Child(tutorial.p_panel, "btn_ok", typeof(Button)).GetComponent<Button>();
 
-        // Issue 5: the boost elements with their progress bars, the HUD timers holding their texts,
+        // The boost elements with their progress bars, the HUD timers holding their texts,
         // the video button showing the video boost popup
         Boost_Handler boosts = EngineHost.Find("Boost_Handler").GetComponent<Boost_Handler>();
         boosts.boost_script_1 = Child(boosts.gameObject, "boost_script_1", typeof(SetBoostElement), typeof(ProgressBar)).GetComponent<SetBoostElement>();
@@ -144,7 +162,7 @@ public static class Scene
         boosts.txt_timer_x50 = HudTimer(3, "txt_timer_x50");
         manager.btn_videoAd.onClick.AddListener(EngineHost.Find("Popup_AdBoost").GetComponent<Popup_AdBoost>().Show);
 
-        // Issue 6: the goal rows live in the goals popup, which the HUD's goals button shows
+        // The goal rows live in the goals popup, which the HUD's goals button shows
         foreach (GameObject row in goals.arr_moduleList)
         {
             row.transform.SetParent(EngineHost.Find("Popup_Goals").transform, false);
@@ -152,7 +170,7 @@ public static class Scene
         Child(game, "btn_goals", typeof(Button)).GetComponent<Button>().onClick.AddListener(() => Popup_Manager.instance.ShowPopup(PopupType.GOALS));
 
 
-        // Issue 10: the launch button and its listener, the asteroid prefab, the bound box at the
+        // The launch button and its listener, the asteroid prefab, the bound box at the
         // bottom of the flight, the rocket below the screen, the background's scroll, and a row
         // with its convert button for each building's elements
         SpaceProgram_Handler sp = EngineHost.Find("SpaceProgram_Handler").GetComponent<SpaceProgram_Handler>();
@@ -175,7 +193,7 @@ public static class Scene
             elements.arr_btnConvert[i] = Child(row, "btn_convert", typeof(Button)).GetComponent<Button>();
         }
 
-        // Issue 11: the UFO is tapped through its collider and tag; its tap effect has an Animator
+        // The UFO is tapped through its collider and tag; its tap effect has an Animator
         UFO_Manager ufoManager = EngineHost.Find("UFO_Manager").GetComponent<UFO_Manager>();
         ufoManager.ufo = Child(ufoManager.gameObject, "ufo", typeof(BoxCollider2D), typeof(UFO_Handler)).GetComponent<UFO_Handler>();
         ufoManager.ufo.gameObject.tag = "UFO";
@@ -192,6 +210,22 @@ public static class Scene
                 }
             }
         }
+        // Each tab's rows in its panel
+        Managers_Handler managers = EngineHost.Find("Managers_Handler").GetComponent<Managers_Handler>();
+        Upgrade_Handler gold = EngineHost.Find("Upgrade_Handler").GetComponent<Upgrade_Handler>();
+        List<Transform> rows = new List<Transform>();
+        rows.AddRange(Array.ConvertAll(managers.arr_managers, row => row.transform));
+        rows.ForEach(row => row.SetParent(layout.tabM, false));
+        rows.Clear();
+        rows.AddRange(new Transform[] { boosts.boost_script_1.transform, boosts.btn_boost_1.transform, boosts.boost_script_2.transform, boosts.btn_boost_2.transform, gold.txt_gold.transform });
+        rows.AddRange(Array.ConvertAll(gold.arr_goldUpgrades, row => row.transform));
+        rows.AddRange(new Transform[] { cash.txt_upgradeNo.transform, cash.moreUpgrades.transform });
+        rows.ForEach(row => row.SetParent(layout.tabBoosts, false));
+        cash.listParent.transform.SetParent(layout.scrollView, false);
+        rows.Clear();
+        rows.AddRange(Array.ConvertAll(elements.arr_elemRows, row => row.transform));
+        rows.ForEach(row => row.SetParent(layout.tabE, false));
+        Array.ForEach(elements.arr_txtElements, text => text.transform.SetParent(layout.hudE, false));
         canvas.transform.SetAsFirstSibling();
     }
 

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using TMPro;
 using UnityEngine.UI;
@@ -138,6 +139,24 @@ public class Boost_Handler : MonoBehaviour
             arr_boosts[i].Resume(DataManager.Instance.GetBoostData(i));
         }
         CheckBoostLock();
+        if (IsBoostVideoAdRunning())
+        {
+            // The idle count pays the video boost's seconds itself, so it must see production
+            // without it; the boost is back once that count has run.
+            AdV_Manager.Instance.StopBoost(BoostType.BOOST_VIDEO);
+            GameManager.instance.RefreshAllBuildings();
+            StartCoroutine(WaitIdleAndRestartVideoBoost());
+        }
+    }
+
+    IEnumerator WaitIdleAndRestartVideoBoost()
+    {
+        yield return new WaitWhile(() => GameManager.getIdleSet);
+        if (IsBoostVideoAdRunning())
+        {
+            AdV_Manager.Instance.StartBoost(BoostType.BOOST_VIDEO, true);
+            GameManager.instance.RefreshAllBuildings();
+        }
     }
 
     /// <summary>

@@ -148,7 +148,6 @@ public static class TextKeys
     public static readonly string txt_prestige_boost = "txt_prestige_boost";
     public static readonly string txt_prestige_now = "txt_prestige_now";
     public static readonly string txt_prestige_after = "txt_prestige_after";
-    public static readonly string txt_shop_unpaid = "txt_shop_unpaid";
     public static readonly string txt_help_content = "txt_help_content";
     public static readonly string txt_download_content = "txt_download_content";
 }

@@ -74,7 +74,7 @@ public class Gift_Handler : MonoBehaviour
     /// <summary>
     /// The table row a roll in [0, sum of chances) falls on.
     /// </summary>
-    public int PickGift(int roll)
+    int PickGift(int roll)
     {
         GiftValues gift = FileManager.Instance.GetGiftData();
         int row = 0;

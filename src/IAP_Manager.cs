@@ -48,7 +48,6 @@ public class IAP_Manager : MonoBehaviour
 
         if (StoreService.Purchase(productId) != PurchaseResult.PAID)
         {
-            GameManager.instance.ShowToast(LocalizationManager.instance.GetText(TextKeys.txt_shop_unpaid));
             return;
         }
 

@@ -39,10 +39,15 @@ public class Tab_Handler : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the tab's panel only; the upgrades tab fills its list as it opens.
+    /// Shows the tab's panel only; the upgrades tab fills its list as it opens, and leaving the
+    /// shop hides it as a popup would be.
     /// </summary>
     public void SetFocus(TabEnum tab)
     {
+        if (e_focus == TabEnum.TAB_SHOP && tab != TabEnum.TAB_SHOP)
+        {
+            Shop_Manager.instance.OnHide(false);
+        }
         e_focus = tab;
         for (int i = 0; i < arr_tabPanels.Length; i++)
         {

@@ -43,6 +43,8 @@ public class BackgroundTests
                 bool tall = height == 2160;
                 Assert.Equal(tall, SetAspectRatio.tallDisplayFlag);
                 Assert.Equal(tall ? 50 : 170, TestGame.Get<UnityEngine.RectTransform>("Canvas/MainPanel").offsetMin.y);
+                Assert.Equal(tall ? 994 : -50, TestGame.Get<UnityEngine.RectTransform>("Canvas/tabB/dispB").offsetMin.y);
+                Assert.Equal(tall ? 1990 : 1920, TestGame.Get<BGScroller>("BGScroller").tileSizeZ);
             }
         }
         finally

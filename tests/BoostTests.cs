@@ -4,7 +4,7 @@ using Xunit;
 
 public class BoostTests
 {
-    const string BTN_X4 = "Boost_Handler/btn_boost_1";
+    const string BTN_X4 = "Canvas/tabBoosts/btn_boost_1";
     const string TIMER_X4 = "BonusTimer_Manager/arr_timers_0/txt_timer_x4";
 
     static bool Pressable(string path)
@@ -20,7 +20,8 @@ public class BoostTests
         TestGame.NewGame();
         GameManager.instance.AddMoneyToTotal(1e9);
         Program.Run(1);
-        TestGame.Click("Module6/btn_Upgrade");
+        TestGame.Click("Canvas/tabB/Module6/btn_Upgrade");
+        TestGame.Tab(TabEnum.TAB_UPGRADES);
     }
 
     /// <summary>
@@ -37,15 +38,17 @@ public class BoostTests
     public void X4BoostIsLockedUntilTheArmyThenMultipliesAndComesBackAfterItsCooldown()
     {
         TestGame.NewGame();
+        TestGame.Tab(TabEnum.TAB_UPGRADES);
         TestGame.Click(BTN_X4);
         Assert.Equal("Unlock the building to use this boost", TestGame.Text("GameManager/txt_toast"));
         GameManager.instance.AddMoneyToTotal(1e9);
         Program.Run(1);
-        TestGame.Click("Module6/btn_Upgrade");
-
+        TestGame.Tab(TabEnum.TAB_BUILDINGS);
+        TestGame.Click("Canvas/tabB/Module6/btn_Upgrade");
+        TestGame.Tab(TabEnum.TAB_UPGRADES);
         TestGame.Click(BTN_X4);
         Assert.Equal("x4 boost started", TestGame.Text("GameManager/txt_toast"));
-        Assert.Equal("$ 4", TestGame.Text("Module0/txt_ProductionQty"));
+        Assert.Equal("$ 4", TestGame.Text("Canvas/tabB/Module0/txt_ProductionQty"));
         Assert.False(Pressable(BTN_X4));
         Program.Wait(1.1);
         Assert.Equal("4m 59s", TestGame.Text(TIMER_X4));
@@ -57,7 +60,7 @@ public class BoostTests
         Program.Run(1);
         Assert.True(Boost_Handler.instance.GetBoost(BoostType.BOOST_X4).IsCooldown());
         Assert.False(Program.Find(TIMER_X4).activeInHierarchy);
-        Assert.Equal("$ 1", TestGame.Text("Module0/txt_ProductionQty"));
+        Assert.Equal("$ 1", TestGame.Text("Canvas/tabB/Module0/txt_ProductionQty"));
         Assert.False(Pressable(BTN_X4));
         Program.Wait(1.1);
         Assert.True(Pressable(BTN_X4));
@@ -72,7 +75,7 @@ public class BoostTests
         Program.Wait(1.1);
         Assert.True(Boost_Handler.instance.GetBoost(BoostType.BOOST_X4).IsRunning());
         Assert.StartsWith("4m 5", TestGame.Text(TIMER_X4));
-        Assert.Equal("$ 4", TestGame.Text("Module0/txt_ProductionQty"));
+        Assert.Equal("$ 4", TestGame.Text("Canvas/tabB/Module0/txt_ProductionQty"));
         Assert.False(Pressable(BTN_X4));
     }
 
@@ -89,7 +92,7 @@ public class BoostTests
         Assert.True(boost.IsCooldown());
         // the cooldown counts from the boost's end: 300 s of 1800 are gone
         Assert.InRange(boost.GetCooldownValue(), 0.83f, 0.84f);
-        Assert.Equal("$ 1", TestGame.Text("Module0/txt_ProductionQty"));
+        Assert.Equal("$ 1", TestGame.Text("Canvas/tabB/Module0/txt_ProductionQty"));
         Assert.False(Pressable(BTN_X4));
 
         EngineHost.Broadcast("OnApplicationQuit");
@@ -107,14 +110,14 @@ public class BoostTests
         Program.Run(70);
         TestGame.Click("GameManager/btn_videoAd");
         TestGame.Click("Popup_AdBoost/btn_watch");
-        Assert.Equal("$ 2", TestGame.Text("Module0/txt_ProductionQty"));
+        Assert.Equal("$ 2", TestGame.Text("Canvas/tabB/Module0/txt_ProductionQty"));
         Assert.Equal("4h 00m", TestGame.Text("Boost_Handler/hudTimer_Video/hud_Video/timer"));
         Assert.Equal(1, TestGame.Data.n_stat_noAds);
 
         TestGame.Click("Popup_AdBoost/btn_watch");
         Assert.Equal("8h 00m", TestGame.Text("Boost_Handler/hudTimer_Video/hud_Video/timer"));
         Assert.Equal("2 videos left", TestGame.Text("Popup_AdBoost/txt_left"));
-        Assert.Equal("$ 2", TestGame.Text("Module0/txt_ProductionQty"));
+        Assert.Equal("$ 2", TestGame.Text("Canvas/tabB/Module0/txt_ProductionQty"));
     }
 
     [Fact]

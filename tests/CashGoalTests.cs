@@ -2,7 +2,7 @@ using Xunit;
 
 public class CashGoalTests
 {
-    const string ROW = "CashUpgrade_Handler/listParent/prefabListItem(Clone)";
+    const string ROW = "Canvas/tabBoosts/scrollView/listParent/prefabListItem(Clone)";
     const string GOAL = "Popup_Goals/arr_moduleList_";
 
     [Fact]
@@ -11,7 +11,7 @@ public class CashGoalTests
         TestGame.NewGame();
         TestGame.Click("Tab_Handler/arr_tabButtons_2");
         string counter = "/" + FileManager.Instance.GetCashUpgradeNo();
-        Assert.Equal("0" + counter, TestGame.Text("CashUpgrade_Handler/txt_upgradeNo"));
+        Assert.Equal("0" + counter, TestGame.Text("Canvas/tabBoosts/txt_upgradeNo"));
         TestGame.Click(ROW + "/btn_Buy");
         Assert.Equal("Not enough money", TestGame.Text("GameManager/txt_toast"));
         Assert.Equal("Capstone", TestGame.Text(ROW + "/txt_title"));
@@ -20,13 +20,13 @@ public class CashGoalTests
         TestGame.Click(ROW + "/btn_Buy");
         Assert.Equal(500, TestGame.Data.f_totalMoney);
         Assert.Equal("Capstone profit x3", TestGame.Text("GameManager/txt_toast"));
-        Assert.Equal("1" + counter, TestGame.Text("CashUpgrade_Handler/txt_upgradeNo"));
+        Assert.Equal("1" + counter, TestGame.Text("Canvas/tabBoosts/txt_upgradeNo"));
         Assert.Equal("VAH", TestGame.Text(ROW + "/txt_title"));
-        Assert.Equal("$ 3", TestGame.Text("Module0/txt_ProductionQty"));
+        Assert.Equal("$ 3", TestGame.Text("Canvas/tabB/Module0/txt_ProductionQty"));
 
         TestGame.Restart();
         TestGame.Click("Tab_Handler/arr_tabButtons_2");
-        Assert.Equal("1" + counter, TestGame.Text("CashUpgrade_Handler/txt_upgradeNo"));
+        Assert.Equal("1" + counter, TestGame.Text("Canvas/tabBoosts/txt_upgradeNo"));
         Assert.Equal("VAH", TestGame.Text(ROW + "/txt_title"));
         Assert.Equal("All buildings", TestGame.Text(ROW + "#8/txt_title"));
     }
@@ -36,6 +36,7 @@ public class CashGoalTests
     {
         TestGame.NewGame();
         GameManager.instance.AddMoneyToTotal(1e12);
+        TestGame.Tab(TabEnum.TAB_UPGRADES);
         TestGame.Click(ROW + "#4/btn_Buy");
         Assert.Equal("0;1;2;4;5;6;7;8;", TestGame.Data.s_cashupgrade_listIndex);
         Assert.Equal("Energy", TestGame.Text(ROW + "#4/txt_title"));
@@ -59,7 +60,7 @@ public class CashGoalTests
         Program.Run(1);
         for (int i = 0; i < 10; i++)
         {
-            TestGame.Click("Module1/btn_Upgrade");
+            TestGame.Click("Canvas/tabB/Module1/btn_Upgrade");
         }
         Assert.True(Goals_Handler.instance.icon_alert.gameObject.activeSelf);
         TestGame.Click(GOAL + "0/btn_claim");

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Xunit;
 
 public class CoreLoopTests
@@ -10,41 +9,58 @@ public class CoreLoopTests
         TestGame.NewGame();
         Assert.Equal("$ 0", TestGame.Text("GameManager/txt_totalMoney"));
         Assert.Equal("50", TestGame.Text("GameManager/txt_totalGold"));
-        Assert.Equal("Capstone", TestGame.Text("Module0/txt_buildingName"));
-        Assert.True(TestGame.Get<UnityEngine.UI.Button>("Module0/btn_Produce").interactable);
-        Assert.False(TestGame.Get<UnityEngine.UI.Button>("Module1/btn_Produce").interactable);
-        Assert.Equal("Buy", TestGame.Text("Module1/txt_upgradeBtn"));
+        Assert.Equal("Capstone", TestGame.Text("Canvas/tabB/Module0/txt_buildingName"));
+        Assert.True(TestGame.Get<UnityEngine.UI.Button>("Canvas/tabB/Module0/btn_Produce").interactable);
+        Assert.False(TestGame.Get<UnityEngine.UI.Button>("Canvas/tabB/Module1/btn_Produce").interactable);
+        Assert.Equal("Buy", TestGame.Text("Canvas/tabB/Module1/txt_upgradeBtn"));
     }
 
     [Fact]
     public void ProducingPaysTheQuantityAfterTheProductionTime()
     {
         TestGame.NewGame();
-        TestGame.Click("Module0/btn_Produce");
+        TestGame.Click("Canvas/tabB/Module0/btn_Produce");
         Assert.Equal(0, TestGame.Data.f_totalMoney);
         Program.Wait(0.7);
         Assert.Equal(1, TestGame.Data.f_totalMoney);
     }
 
     [Fact]
+    public void TabShowsItsOwnRowsAndLeavingTheShopHidesIt()
+    {
+        TestGame.NewGame();
+        TestGame.Tab(TabEnum.TAB_MANAGERS);
+        Assert.True(Program.Find("Canvas/tabM/arr_managers_0").activeInHierarchy);
+        Assert.False(Program.Find("Canvas/tabB/Module0").activeInHierarchy);
+        Assert.False(Program.Find("Canvas/tabE/arr_elemRows_0").activeInHierarchy);
+
+        TestGame.Click("GameManager/btn_shop");
+        Assert.True(Program.Find("Canvas/tabShop/Shop_Manager").activeInHierarchy);
+        Assert.False(Program.Find("Canvas/tabM/arr_managers_0").activeInHierarchy);
+        Assert.Contains("Shop:Close", TestGame.Output(() => TestGame.Tab(TabEnum.TAB_BUILDINGS)));
+        Assert.False(Program.Find("Canvas/tabShop/Shop_Manager").activeInHierarchy);
+        Assert.True(Program.Find("Canvas/tabB/Module0").activeInHierarchy);
+    }
+
+    [Fact]
     public void UpgradeTakesTheCostAndUnlockNeedsTheFirstPrice()
     {
         TestGame.NewGame();
-        TestGame.Get<UnityEngine.UI.Button>("Module1/btn_Upgrade").onClick.Invoke();
-        Assert.Equal("Not enough money", TestGame.Text("GameManager/txt_toast"));
+        Program.Run(1);
+        Assert.False(TestGame.Get<UnityEngine.UI.Button>("Canvas/tabB/Module1/btn_Upgrade").interactable);
 
         GameManager.instance.AddMoneyToTotal(100);
         Program.Run(1);
-        TestGame.Click("Module0/btn_Upgrade");
+        TestGame.Click("Canvas/tabB/Module0/btn_Upgrade");
         Assert.Equal(2, DataManager.Instance.GetBuildingData(BuildingType.MODULE_CAPSTONE).n_level);
         Assert.Equal(96, TestGame.Data.f_totalMoney);
-        Assert.Equal("$ 2", TestGame.Text("Module0/txt_ProductionQty"));
+        Assert.Equal("$ 2", TestGame.Text("Canvas/tabB/Module0/txt_ProductionQty"));
 
         Program.Run(1);
-        TestGame.Click("Module1/btn_Upgrade");
+        TestGame.Click("Canvas/tabB/Module1/btn_Upgrade");
         Assert.True(DataManager.Instance.GetBuildingData(BuildingType.MODULE_VAH).b_isUnlocked);
         Assert.Equal(36, TestGame.Data.f_totalMoney);
-        Assert.True(TestGame.Get<UnityEngine.UI.Button>("Module1/btn_Produce").interactable);
+        Assert.True(TestGame.Get<UnityEngine.UI.Button>("Canvas/tabB/Module1/btn_Produce").interactable);
     }
 
     [Fact]
@@ -54,7 +70,7 @@ public class CoreLoopTests
         GameManager.instance.AddMoneyToTotal(100);
         TestGame.Click("BuildingUpgradeMultiplier/selectorBtns_3");
         Program.Run(1);
-        TestGame.Click("Module0/btn_Upgrade");
+        TestGame.Click("Canvas/tabB/Module0/btn_Upgrade");
         int level = DataManager.Instance.GetBuildingData(BuildingType.MODULE_CAPSTONE).n_level;
         Assert.True(level > 10);
         Assert.InRange(TestGame.Data.f_totalMoney, 0, AdV_Manager.Instance.GetBuildingUpgradeCost(BuildingType.MODULE_CAPSTONE));
@@ -89,14 +105,14 @@ public class CoreLoopTests
         TestGame.NewGame();
         GameManager.instance.AddMoneyToTotal(100);
         Program.Run(1);
-        TestGame.Click("Module0/btn_Upgrade");
+        TestGame.Click("Canvas/tabB/Module0/btn_Upgrade");
         TestGame.Restart();
         Assert.Equal("$ 96", TestGame.Text("GameManager/txt_totalMoney"));
-        Assert.Equal("Lvl 2", TestGame.Text("Module0/txt_level"));
+        Assert.Equal("Lvl 2", TestGame.Text("Canvas/tabB/Module0/txt_level"));
 
         TestGame.Click("GameManager/btn_setSave");
         Assert.Equal("$ 0", TestGame.Text("GameManager/txt_totalMoney"));
-        Assert.Equal("Lvl 1", TestGame.Text("Module0/txt_level"));
+        Assert.Equal("Lvl 1", TestGame.Text("Canvas/tabB/Module0/txt_level"));
         Assert.Equal(50, TestGame.Data.n_totalGold);
     }
 
@@ -104,19 +120,12 @@ public class CoreLoopTests
     public void DemoSceneLogsWhatItSaved()
     {
         TestGame.NewSave();
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try
+        string log = TestGame.Output(() =>
         {
             Scene.Load("demo");
             Program.Run(1);
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
+        });
         Assert.Equal(new[] { "0.1", "True", "100", "amazing!", "True", "10", "tester" },
-            log.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries));
+            log.Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries));
     }
 }

@@ -6,7 +6,8 @@ public class GoldPrestigeTests
 
     static void BuyGold(GoldUpgradeType type)
     {
-        TestGame.Click("Upgrade_Handler/arr_goldUpgrades_" + (int)type + "/btn_Buy");
+        TestGame.Tab(TabEnum.TAB_UPGRADES);
+        TestGame.Click("Canvas/tabBoosts/arr_goldUpgrades_" + (int)type + "/btn_Buy");
         Program.Run(1);
     }
 
@@ -18,7 +19,7 @@ public class GoldPrestigeTests
         Assert.Equal("Cost: 50 gold", TestGame.Text(CONFIRM + "txt_cost"));
         TestGame.Click(CONFIRM + "btn_Yes");
         Assert.Equal(0, TestGame.Data.n_totalGold);
-        Assert.Equal("0", TestGame.Text("Upgrade_Handler/txt_gold"));
+        Assert.Equal("0", TestGame.Text("Canvas/tabBoosts/txt_gold"));
         Assert.Equal(144000, TestGame.Data.f_totalMoney, 3);
 
         BuyGold(GoldUpgradeType.PROFIT_3X);
@@ -33,7 +34,7 @@ public class GoldPrestigeTests
         BuyGold(GoldUpgradeType.PROFIT_3X);
         TestGame.Click(CONFIRM + "btn_Yes");
         Assert.Equal(0, TestGame.Data.n_totalGold);
-        Assert.Equal("$ 3", TestGame.Text("Module0/txt_ProductionQty"));
+        Assert.Equal("$ 3", TestGame.Text("Canvas/tabB/Module0/txt_ProductionQty"));
     }
 
     [Fact]
@@ -42,15 +43,15 @@ public class GoldPrestigeTests
         TestGame.NewGame();
         GameManager.instance.AddMoneyToTotal(4e6);
         Program.Run(1);
-        TestGame.Click("Module1/btn_Upgrade");
+        TestGame.Click("Canvas/tabB/Module1/btn_Upgrade");
         BuyGold(GoldUpgradeType.PRESTIGE);
         Assert.Equal("<sprite name=\"dm\"> 2", TestGame.Text("Popup_Prestige/txt_dm_after"));
         Assert.Equal("x1.04", TestGame.Text("Popup_Prestige/txt_boost_after"));
 
         TestGame.Click("Popup_Prestige/btn_prestige");
         Assert.Equal(0, TestGame.Data.f_totalMoney);
-        Assert.Equal("Lvl 0", TestGame.Text("Module1/txt_level"));
-        Assert.Equal("Lvl 1", TestGame.Text("Module0/txt_level"));
+        Assert.Equal("Lvl 0", TestGame.Text("Canvas/tabB/Module1/txt_level"));
+        Assert.Equal("Lvl 1", TestGame.Text("Canvas/tabB/Module0/txt_level"));
         Assert.Equal(50, TestGame.Data.n_totalGold);
         Assert.Equal(2, TestGame.Data.f_claimedDarkMatter);
         Assert.True(DataManager.Instance.GetGoalData((int)GoalType.Prestige).b_canClaimGoal);

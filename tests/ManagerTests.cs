@@ -4,17 +4,18 @@ using Xunit;
 
 public class ManagerTests
 {
-    const string ROW0 = "Managers_Handler/arr_managers_0/";
+    const string ROW0 = "Canvas/tabM/arr_managers_0/";
 
     [Fact]
     public void HiredManagerProducesWithoutClicks()
     {
         TestGame.NewGame();
+        TestGame.Tab(TabEnum.TAB_MANAGERS);
         GameManager.instance.AddMoneyToTotal(1000);
         TestGame.Click(ROW0 + "btn_Buy");
         Assert.Equal(0, DataManager.Instance.GetBuildingData(BuildingType.MODULE_CAPSTONE).n_manager);
         Assert.Equal(1, TestGame.Data.n_stat_manager_total);
-        Assert.False(TestGame.Get<Button>("Module0/btn_Produce").interactable);
+        Assert.False(TestGame.Get<Button>("Canvas/tabB/Module0/btn_Produce").interactable);
         Assert.Equal("Train", TestGame.Text(ROW0 + "txt_Button"));
         double money = TestGame.Data.f_totalMoney;
         Program.Wait(1.5);
@@ -25,8 +26,9 @@ public class ManagerTests
     public void LockedBuildingOrNoMoneyIsRefused()
     {
         TestGame.NewGame();
+        TestGame.Tab(TabEnum.TAB_MANAGERS);
         GameManager.instance.AddMoneyToTotal(100000);
-        TestGame.Click("Managers_Handler/arr_managers_1/btn_Buy");
+        TestGame.Click("Canvas/tabM/arr_managers_1/btn_Buy");
         Assert.Equal("Unlock the building first", TestGame.Text("GameManager/txt_toast"));
         Assert.Equal(-1, DataManager.Instance.GetBuildingData(BuildingType.MODULE_VAH).n_manager);
         GameManager.instance.SubstractMoney(TestGame.Data.f_totalMoney - 999);
@@ -40,6 +42,7 @@ public class ManagerTests
     public void TrainingSpeedsUpDiscountsAndMaxesOut()
     {
         TestGame.NewGame();
+        TestGame.Tab(TabEnum.TAB_MANAGERS);
         GameManager.instance.AddMoneyToTotal(1e9);
         TestGame.Click(ROW0 + "btn_Buy");
         double time = AdV_Manager.Instance.GetProductionTime(BuildingType.MODULE_CAPSTONE, true);
@@ -47,7 +50,7 @@ public class ManagerTests
         TestGame.Click(ROW0 + "btn_Buy");
         Assert.Equal(time / 1.5, AdV_Manager.Instance.GetProductionTime(BuildingType.MODULE_CAPSTONE, true), 6);
         Assert.Equal(cost * 0.95, AdV_Manager.Instance.GetBuildingUpgradeCost(BuildingType.MODULE_CAPSTONE), 6);
-        Assert.EndsWith("/s", TestGame.Text("Module0/txt_productionTime"));
+        Assert.EndsWith("/s", TestGame.Text("Canvas/tabB/Module0/txt_productionTime"));
         for (int i = 0; i < 3; i++)
         {
             TestGame.Click(ROW0 + "btn_Buy");
@@ -60,18 +63,27 @@ public class ManagerTests
     /// <summary>
     /// Quits with a manager working, moves the quit back by that many seconds and starts again.
     /// </summary>
-    static void AwayFor(double seconds)
+    static void AwayFor(double seconds, bool video = false)
     {
         // A static flag: an earlier test's scene may have ended before its idle check ran.
         GameManager.getIdleSet = false;
         TestGame.NewGame();
-        Program.Run(40);
+        TestGame.Tab(TabEnum.TAB_MANAGERS);
+        Program.Run(70);
         GameManager.instance.AddMoneyToTotal(1000);
         TestGame.Click(ROW0 + "btn_Buy");
+        if (video)
+        {
+            TestGame.Click("GameManager/btn_videoAd");
+            TestGame.Click("Popup_AdBoost/btn_watch");
+            // static, false again in the new process
+            GameManager.videoAdDisplayed = false;
+        }
         EngineHost.Broadcast("OnApplicationQuit");
         // The idle popup waits while a tutorial step shows.
         TestGame.Data.b_tutorialFinished = true;
         TestGame.Data.f_idleTimestamp -= seconds;
+        DataManager.Instance.GetBoostData((int)BoostType.BOOST_VIDEO).f_timestamp -= seconds;
         DataManager.Instance.Save();
         TestGame.Start();
         Program.Run(40);
@@ -92,6 +104,16 @@ public class ManagerTests
     }
 
     [Fact]
+    public void RunningVideoBoostDoublesIdleEarningsOnceThenLiveProduction()
+    {
+        AwayFor(60, true);
+        double perSecond = AdV_Manager.Instance.GetProductionQty(BuildingType.MODULE_CAPSTONE) / AdV_Manager.Instance.GetProductionTime(BuildingType.MODULE_CAPSTONE, true);
+        Assert.Equal(60 * perSecond, TestGame.Data.f_idleProductionQty, perSecond);
+        Assert.Equal("$ 2", TestGame.Text("Canvas/tabB/Module0/txt_ProductionQty"));
+        Assert.Equal(2, AdV_Manager.Instance.GetProductionQty(BuildingType.MODULE_CAPSTONE));
+    }
+
+    [Fact]
     public void ShortAbsenceIsAddedAtOnceWithAToast()
     {
         AwayFor(5);
@@ -104,7 +126,8 @@ public class ManagerTests
     public void IdleEarningsNeedAManagerAndCountBoostedSecondsAtTheBoostRate()
     {
         TestGame.NewGame();
-        GameplayModule module = TestGame.Get<GameplayModule>("Module0");
+        TestGame.Tab(TabEnum.TAB_MANAGERS);
+        GameplayModule module = TestGame.Get<GameplayModule>("Canvas/tabB/Module0");
         Assert.Equal(0, module.GetIdleProduction(100, 40));
         GameManager.instance.AddMoneyToTotal(1000);
         TestGame.Click(ROW0 + "btn_Buy");

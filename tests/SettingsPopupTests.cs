@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -11,25 +10,6 @@ public class SettingsPopupTests
     {
         TestGame.Click("GameManager/btn_settings");
         Program.Run(1);
-    }
-
-    /// <summary>
-    /// What the stand-ins print while the action runs.
-    /// </summary>
-    static string Output(Action action)
-    {
-        TextWriter old = Console.Out;
-        StringWriter output = new StringWriter();
-        Console.SetOut(output);
-        try
-        {
-            action();
-        }
-        finally
-        {
-            Console.SetOut(old);
-        }
-        return output.ToString();
     }
 
     [Fact]
@@ -69,9 +49,9 @@ public class SettingsPopupTests
         Assert.True(Social.localUser.authenticated);
         Assert.Equal(LocalizationManager.instance.GetText(TextKeys.txt_settings_play_out), TestGame.Text("Settings_Handler/playBtn/Text"));
 
-        string printed = Output(() => TestGame.Click("Settings_Handler/leaderboardBtn"));
+        string printed = TestGame.Output(() => TestGame.Click("Settings_Handler/leaderboardBtn"));
         Assert.InRange(printed.IndexOf("[Social] ReportScore"), 0, printed.IndexOf("[Social] ShowLeaderboardUI"));
-        Assert.Contains("[Social] ShowAchievementsUI", Output(() => TestGame.Click("Settings_Handler/achievBtn")));
+        Assert.Contains("[Social] ShowAchievementsUI", TestGame.Output(() => TestGame.Click("Settings_Handler/achievBtn")));
     }
 
     [Fact]
@@ -106,7 +86,7 @@ public class SettingsPopupTests
         Program.Command("key escape");
         Program.Run(1);
         Assert.Equal(LocalizationManager.instance.GetText(TextKeys.txt_smallpop_exit_content), TestGame.Text("Popup_Small/prefabText(Clone)/txt_content"));
-        Assert.Contains("moveTaskToBack(True)", Output(() => TestGame.Click("Popup_Small/prefabText(Clone)/btn_Yes")));
+        Assert.Contains("moveTaskToBack(True)", TestGame.Output(() => TestGame.Click("Popup_Small/prefabText(Clone)/btn_Yes")));
     }
 
     [Fact]

@@ -3,9 +3,9 @@ using Xunit;
 
 public class ShopTests
 {
-    const string ROCKET = "Shop_Manager/spawnRows_0/spawnPoints_1/prefabRocket(Clone)/";
-    const string STARTER = "Shop_Manager/spawnRows_1/spawnPoints_4/prefabStarter(Clone)/";
-    const string PACK_0 = "Shop_Manager/spawnRows_2/spawnPoints_6/prefabItem(Clone)/";
+    const string ROCKET = "Canvas/tabShop/Shop_Manager/spawnRows_0/spawnPoints_1/prefabRocket(Clone)/";
+    const string STARTER = "Canvas/tabShop/Shop_Manager/spawnRows_1/spawnPoints_4/prefabStarter(Clone)/";
+    const string PACK_0 = "Canvas/tabShop/Shop_Manager/spawnRows_2/spawnPoints_6/prefabItem(Clone)/";
 
     [Fact]
     public void ShopShowsTheOffersNotYetBoughtThenTheGoldPacks()
@@ -16,7 +16,7 @@ public class ShopTests
         Assert.Equal("210", TestGame.Text(STARTER + "txt_goldQty"));
         Assert.Equal("100", TestGame.Text(PACK_0 + "txt_goldQty"));
         Assert.Equal(StoreService.GetPriceText(IAP_Manager.GOLD_ITEM_1), TestGame.Text(PACK_0 + "txt_price"));
-        Assert.Equal("50", TestGame.Text("Shop_Manager/txt_gold_value"));
+        Assert.Equal("50", TestGame.Text("Canvas/tabShop/Shop_Manager/txt_gold_value"));
 
         TestGame.Data.b_starterPurchased = true;
         TestGame.Data.b_offerRocketPurchased = true;
@@ -25,9 +25,9 @@ public class ShopTests
         Popup_Manager.instance.ShowPopup(PopupType.CONFIRMATION, PopupPriority.MEDIUM);
         Program.Run(2);
         TestGame.Click("Popup_Small/prefabText(Clone)/btn_Yes");
-        Assert.Equal("100", TestGame.Text("Shop_Manager/spawnRows_0/spawnPoints_0/prefabItem(Clone)/txt_goldQty"));
-        Assert.Equal("10000", TestGame.Text("Shop_Manager/spawnRows_1/spawnPoints_5/prefabItem(Clone)/txt_goldQty"));
-        Assert.False(Program.Find("Shop_Manager/spawnRows_2").activeSelf);
+        Assert.Equal("100", TestGame.Text("Canvas/tabShop/Shop_Manager/spawnRows_0/spawnPoints_0/prefabItem(Clone)/txt_goldQty"));
+        Assert.Equal("10000", TestGame.Text("Canvas/tabShop/Shop_Manager/spawnRows_1/spawnPoints_5/prefabItem(Clone)/txt_goldQty"));
+        Assert.False(Program.Find("Canvas/tabShop/Shop_Manager/spawnRows_2").activeSelf);
     }
 
     [Fact]
@@ -39,23 +39,22 @@ public class ShopTests
         TestGame.Click(ROCKET + "btn_buy");
         Assert.Equal(1650, TestGame.Data.n_totalGold);
         Assert.True(TestGame.Data.b_offerRocketPurchased);
-        Assert.Equal("1650", TestGame.Text("Shop_Manager/txt_gold_value"));
+        Assert.Equal("1650", TestGame.Text("Canvas/tabShop/Shop_Manager/txt_gold_value"));
         Assert.Equal("1650", TestGame.Text("GameManager/txt_totalGold"));
-        Assert.Equal("210", TestGame.Text("Shop_Manager/spawnRows_0/spawnPoints_1/prefabStarter(Clone)/txt_goldQty"));
+        Assert.Equal("210", TestGame.Text("Canvas/tabShop/Shop_Manager/spawnRows_0/spawnPoints_1/prefabStarter(Clone)/txt_goldQty"));
 
         StoreService.PayNextPurchase();
-        TestGame.Click("Shop_Manager/spawnRows_0/spawnPoints_1/prefabStarter(Clone)/btn_buy");
+        TestGame.Click("Canvas/tabShop/Shop_Manager/spawnRows_0/spawnPoints_1/prefabStarter(Clone)/btn_buy");
         Assert.Equal(1860, TestGame.Data.n_totalGold);
         Assert.True(TestGame.Data.b_starterPurchased);
     }
 
     [Fact]
-    public void UnpaidPurchaseGrantsNothingAndTellsThePlayer()
+    public void UnpaidPurchaseGrantsNothing()
     {
         TestGame.NewGame();
         TestGame.Click("GameManager/btn_shop");
         TestGame.Click(PACK_0 + "btn_buy");
         Assert.Equal(50, TestGame.Data.n_totalGold);
-        Assert.Equal(LocalizationManager.instance.GetText(TextKeys.txt_shop_unpaid), TestGame.Text("GameManager/txt_toast"));
     }
 }

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Xunit;
 
 public class SpaceRaceTests
@@ -15,17 +13,8 @@ public class SpaceRaceTests
         Assert.Equal(DataConsts.n_srp_ufo.ToString(), TestGame.Text("GameManager/txt_spaceRacePoints"));
         Assert.Equal("+" + DataConsts.n_srp_ufo + " Pts.", TestGame.Text("GameManager/txt_toast"));
 
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            TestGame.Get<UnityEngine.UI.Button>("Settings_Handler/leaderboardBtn").onClick.Invoke();
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        Assert.Contains("ReportScore " + DataConsts.n_srp_ufo + " ", log.ToString());
+        TestGame.Click("GameManager/btn_settings");
+        string log = TestGame.Output(() => TestGame.Click("Settings_Handler/leaderboardBtn"));
+        Assert.Contains("ReportScore " + DataConsts.n_srp_ufo + " ", log);
     }
 }

@@ -49,9 +49,38 @@ public static class TestGame
         return Get<TMPro.TextMeshProUGUI>(path).text;
     }
 
+    /// <summary>
+    /// Presses the button as a user can: it must be on screen and on.
+    /// </summary>
     public static void Click(string path)
     {
-        Assert.True(Program.Command("click " + path));
+        GameObject go = Program.Find(path);
+        Assert.True(go && go.activeInHierarchy && go.GetComponent<UnityEngine.UI.Button>().interactable, path + " can't be pressed");
+        Program.Command("click " + path);
+    }
+
+    public static void Tab(TabEnum tab)
+    {
+        Click("Tab_Handler/arr_tabButtons_" + (int)tab);
+    }
+
+    /// <summary>
+    /// What the action prints.
+    /// </summary>
+    public static string Output(Action action)
+    {
+        TextWriter old = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(old);
+        }
+        return output.ToString();
     }
 
     public static GameData Data => DataManager.Instance.GetGameData();

@@ -19,7 +19,7 @@ public class TutorialTests
         AssertShows(TutorialStep.WELCOME_STEP_0);
         TestGame.Click(OK);
         AssertShows(TutorialStep.PRODUCE_STEP_1);
-        TestGame.Click("Module0/btn_Produce");
+        TestGame.Click("Canvas/tabB/Module0/btn_Produce");
         AssertShows(TutorialStep.WAIT_MONEY_STEP_2);
         TestGame.Restart();
         AssertShows(TutorialStep.WAIT_MONEY_STEP_2);
@@ -33,10 +33,10 @@ public class TutorialTests
         GameManager.instance.AddMoneyToTotal(4);
         AssertShows(TutorialStep.WELCOME_STEP_0);
         TestGame.Click(OK);
-        TestGame.Click("Module0/btn_Produce");
+        TestGame.Click("Canvas/tabB/Module0/btn_Produce");
         TestGame.Click(OK);
         AssertShows(TutorialStep.B_UPGRADE_STEP_3);
-        TestGame.Click("Module0/btn_Upgrade");
+        TestGame.Click("Canvas/tabB/Module0/btn_Upgrade");
         Assert.True(Tutorial_Manager.instance.IsPaused());
         GameManager.instance.AddMoneyToTotal(60);
         AssertShows(TutorialStep.B_BUY_STEP_4);

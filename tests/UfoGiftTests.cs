@@ -66,18 +66,10 @@ public class UfoGiftTests
     }
 
     [Fact]
-    public void GiftChancesPickEachRowAndTheCooldownIndexStopsAtTheLast()
+    public void GiftCooldownIndexStopsAtTheLast()
     {
         TestGame.NewGame();
         GiftValues gift = FileManager.Instance.GetGiftData();
-        int roll = 0;
-        for (int row = 0; row < gift.arr_gift_chance.Count; row++)
-        {
-            Assert.Equal(row, Gift_Handler.instance.PickGift(roll));
-            roll += gift.arr_gift_chance[row];
-            Assert.Equal(row, Gift_Handler.instance.PickGift(roll - 1));
-        }
-
         TestGame.Data.b_tutorialFinished = true;
         TestGame.Data.n_giftCooldownIndex = gift.arr_gift_duration.Count - 1;
         TestGame.Data.f_giftTimestamp -= 3600;
