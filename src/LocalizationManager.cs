@@ -27,6 +27,8 @@ public class LocalizationManager : MonoBehaviour
 
     public void LoadText(int lang)
     {
+        // The language chosen in Popup_Lang, once saved, replaces the one asked for.
+        lang = DataManager.Instance.GetGameData().b_userCustomLang ? DataManager.Instance.GetGameData().n_userLangIndex : lang;
         p_texts.Clear();
         string fileOutput = FileManager.Instance.ReadFromFile(FILE_LANG);
         if (string.IsNullOrEmpty(fileOutput))
@@ -35,7 +37,7 @@ public class LocalizationManager : MonoBehaviour
         }
 
         string[,] grid = CSVUtil.SplitCsvGrid(fileOutput);
-        int column = lang + 1 < grid.GetLength(0) ? lang + 1 : 1;
+        int column = lang >= 0 && lang + 1 < grid.GetLength(0) ? lang + 1 : 1;
         for (int i = 1; i < grid.GetLength(1); i++)
         {
             string text = grid[column, i].Length > 0 ? grid[column, i] : grid[1, i];
