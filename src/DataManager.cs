@@ -601,7 +601,7 @@ public class GameSaveData
 
             p_gameData.f_newsTimestamp = 0;
 
-            p_gameData.n_globalProfitBonus = 1;
+            p_gameData.n_globalProfitBonus = 0;
             p_gameData.n_goldProfitBonusIndex = 0;
 
             p_gameData.n_totalElements = 0;

@@ -355,7 +355,7 @@ public class GameManager : MonoBehaviour
             
         }
 
-        DataManager.Instance.GetGameData().f_stat_timePlayed += TimeManager.GetTimeDiff(f_playedTimestamp);
+        DataManager.Instance.GetGameData().f_stat_timePlayed += f_playedTimestamp > 0 ? TimeManager.GetTimeDiff(f_playedTimestamp) : 0;
         f_playedTimestamp = 0;
 
         if (!pauseSetOnce)
@@ -429,7 +429,7 @@ public class GameManager : MonoBehaviour
 
             Boost_Handler.boostResumed = false;
 
-            DataManager.Instance.GetGameData().f_stat_timePlayed += TimeManager.GetTimeDiff(f_playedTimestamp);
+            DataManager.Instance.GetGameData().f_stat_timePlayed += f_playedTimestamp > 0 ? TimeManager.GetTimeDiff(f_playedTimestamp) : 0;
             f_playedTimestamp = 0;
 
             if (!pauseSetOnce)
@@ -501,7 +501,7 @@ public class GameManager : MonoBehaviour
         else
         {
             Boost_Handler.boostResumed = false;
-            DataManager.Instance.GetGameData().f_stat_timePlayed += TimeManager.GetTimeDiff(f_playedTimestamp);
+            DataManager.Instance.GetGameData().f_stat_timePlayed += f_playedTimestamp > 0 ? TimeManager.GetTimeDiff(f_playedTimestamp) : 0;
             f_playedTimestamp = 0;
 
             if (!pauseSetOnce)
@@ -791,6 +791,7 @@ public class GameManager : MonoBehaviour
 
         n_totalGold = DataManager.Instance.GetGameData().n_totalGold;
         txt_totalGold.text = n_totalGold.ToString();
+        Upgrade_Handler.instance.RefreshGold();
     }
 
     public void GetIdleProduction()

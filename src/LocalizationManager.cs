@@ -37,7 +37,7 @@ public class LocalizationManager : MonoBehaviour
         }
 
         string[,] grid = CSVUtil.SplitCsvGrid(fileOutput);
-        int column = lang >= 0 && lang + 1 < grid.GetLength(0) ? lang + 1 : 1;
+        int column = lang + 1 < grid.GetLength(0) ? lang + 1 : 1;
         for (int i = 1; i < grid.GetLength(1); i++)
         {
             string text = grid[column, i].Length > 0 ? grid[column, i] : grid[1, i];

@@ -1,9 +1,10 @@
 using System.Collections;
+using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
 
 /// <summary>
-/// Shows one short message at a time for TOAST_TIME seconds; a new one replaces it.
+/// Shows short messages one after another, each for TOAST_TIME seconds.
 /// </summary>
 public class ToastManager : MonoBehaviour
 {
@@ -11,7 +12,7 @@ public class ToastManager : MonoBehaviour
 
     private static readonly float TOAST_TIME = 2.5f;
 
-    private IEnumerator p_hide;
+    private Queue<string> p_queue = new Queue<string>();
 
     void Start()
     {
@@ -20,20 +21,22 @@ public class ToastManager : MonoBehaviour
 
     public void ShowToast(string text)
     {
-        txt_toast.text = text;
-        txt_toast.gameObject.SetActive(true);
-
-        if (p_hide != null)
+        p_queue.Enqueue(text);
+        if (p_queue.Count == 1)
         {
-            StopCoroutine(p_hide);
+            StartCoroutine(ShowInTurn());
         }
-        p_hide = WaitAndHide();
-        StartCoroutine(p_hide);
     }
 
-    IEnumerator WaitAndHide()
+    IEnumerator ShowInTurn()
     {
-        yield return new WaitForSeconds(TOAST_TIME);
+        while (p_queue.Count > 0)
+        {
+            txt_toast.text = p_queue.Peek();
+            txt_toast.gameObject.SetActive(true);
+            yield return new WaitForSeconds(TOAST_TIME);
+            p_queue.Dequeue();
+        }
         txt_toast.gameObject.SetActive(false);
     }
 }

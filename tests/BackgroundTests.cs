@@ -21,6 +21,18 @@ public class BackgroundTests
     }
 
     [Fact]
+    public void TimePlayedCountsTheForegroundOnceAcrossATripToTheBackground()
+    {
+        TestGame.NewGame();
+        Program.Wait(1);
+        Program.Command("pause");
+        Program.Command("resume");
+        Program.Command("pause");
+        Assert.InRange(TestGame.Data.f_stat_timePlayed, 1, 3);
+        Program.Command("resume");
+    }
+
+    [Fact]
     public void CheatButtonSchedulesTheTestNotificationInTenSeconds()
     {
         TestGame.NewGame();

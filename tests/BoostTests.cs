@@ -41,6 +41,7 @@ public class BoostTests
         TestGame.Tab(TabEnum.TAB_UPGRADES);
         TestGame.Click(BTN_X4);
         Assert.Equal("Unlock the building to use this boost", TestGame.Text("GameManager/txt_toast"));
+        Program.Run(76);
         GameManager.instance.AddMoneyToTotal(1e9);
         Program.Run(1);
         TestGame.Tab(TabEnum.TAB_BUILDINGS);

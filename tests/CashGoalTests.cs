@@ -15,6 +15,8 @@ public class CashGoalTests
         TestGame.Click(ROW + "/btn_Buy");
         Assert.Equal("Not enough money", TestGame.Text("GameManager/txt_toast"));
         Assert.Equal("Capstone", TestGame.Text(ROW + "/txt_title"));
+        // the refusal's toast shows its time first
+        Program.Run(76);
 
         GameManager.instance.AddMoneyToTotal(3000);
         TestGame.Click(ROW + "/btn_Buy");
@@ -42,7 +44,7 @@ public class CashGoalTests
         Assert.Equal("Energy", TestGame.Text(ROW + "#4/txt_title"));
         TestGame.Click(ROW + "#8/btn_Buy");
         Assert.Equal("0;1;2;4;5;6;7;9;", TestGame.Data.s_cashupgrade_listIndex);
-        Assert.Equal(3, TestGame.Data.n_globalProfitBonus);
+        Assert.Equal("$ 2", TestGame.Text("Canvas/tabB/Module0/txt_ProductionQty"));
         Assert.Equal("x4 Boost", TestGame.Text(ROW + "#8/txt_title"));
     }
 
@@ -54,6 +56,7 @@ public class CashGoalTests
         Program.Run(1);
         Assert.Equal("Upgrade VAH building to level 10", TestGame.Text(GOAL + "0/txt_desc"));
         Assert.Equal("Buy 1 Building Upgrades", TestGame.Text(GOAL + "4/txt_desc"));
+        Assert.True(FileManager.Instance.GetGoalTarget((int)GoalType.Upgrades, DataConsts.NO_GOALS_CAT - 1) <= FileManager.Instance.GetCashUpgradeNo());
         Assert.False(TestGame.Get<UnityEngine.UI.Button>(GOAL + "0/btn_claim").interactable);
 
         GameManager.instance.AddMoneyToTotal(1e6);
@@ -65,6 +68,7 @@ public class CashGoalTests
         Assert.True(Goals_Handler.instance.icon_alert.gameObject.activeSelf);
         TestGame.Click(GOAL + "0/btn_claim");
         Assert.Equal(60, TestGame.Data.n_totalGold);
+        Assert.Equal("60", TestGame.Text("Canvas/tabBoosts/txt_gold"));
         Assert.Equal("Upgrade VAH building to level " + FileManager.Instance.GetGoalTarget(0, 1), TestGame.Text(GOAL + "0/txt_desc"));
         Assert.Equal(1, DataManager.Instance.GetGoalData(0).n_goalIndex);
     }

@@ -7,7 +7,7 @@ public class LanguageTests
     public void ChoosingGermanReloadsTheSceneInGerman()
     {
         TestGame.NewGame();
-        Assert.Equal("Lvl 1", TestGame.Text("Module0/txt_level"));
+        Assert.Equal("Lvl 1", TestGame.Text("Canvas/tabB/Module0/txt_level"));
         string requested = null;
         EngineHost.SceneLoadRequested = name => requested = name;
         Popup_Manager.instance.ShowPopup(PopupType.LANG);
@@ -17,7 +17,7 @@ public class LanguageTests
         Assert.NotNull(requested);
 
         TestGame.Start();
-        Assert.Equal("Stf. 1", TestGame.Text("Module0/txt_level"));
-        Assert.Equal("Kaufen", TestGame.Text("Module1/txt_upgradeBtn"));
+        Assert.Equal("Stf. 1", TestGame.Text("Canvas/tabB/Module0/txt_level"));
+        Assert.Equal("Kaufen", TestGame.Text("Canvas/tabB/Module1/txt_upgradeBtn"));
     }
 }

@@ -30,6 +30,7 @@ public class ManagerTests
         GameManager.instance.AddMoneyToTotal(100000);
         TestGame.Click("Canvas/tabM/arr_managers_1/btn_Buy");
         Assert.Equal("Unlock the building first", TestGame.Text("GameManager/txt_toast"));
+        Program.Run(76);
         Assert.Equal(-1, DataManager.Instance.GetBuildingData(BuildingType.MODULE_VAH).n_manager);
         GameManager.instance.SubstractMoney(TestGame.Data.f_totalMoney - 999);
         TestGame.Click(ROW0 + "btn_Buy");

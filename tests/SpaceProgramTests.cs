@@ -116,6 +116,24 @@ public class SpaceProgramTests
     }
 
     [Fact]
+    public void RewardToastsShowOneAfterAnother()
+    {
+        TestGame.NewGame();
+        SpaceProgramReward reward = new SpaceProgramReward();
+        reward.elements[0] = 3;
+        reward.elements[1] = 5;
+        reward.no_elements = 2;
+        GameManager.instance.ShowRewardPopup(reward, false);
+        int qty = DataManager.Instance.GetConfigData().n_sp_elem_qty;
+        foreach (string toast in new[] { "+" + DataConsts.n_srp_missions + " Pts.", string.Format(TextsConsts.txt_elemt_toast, qty, 3), string.Format(TextsConsts.txt_elemt_toast, qty, 5) })
+        {
+            Assert.Equal(toast, TestGame.Text("GameManager/txt_toast"));
+            Program.Run(76);
+        }
+        Assert.False(Program.Find("GameManager/txt_toast").activeSelf);
+    }
+
+    [Fact]
     public void BackWhileTheRewardShowsClaimsTheItemsNotShownYetAgain()
     {
         TestGame.NewGame();
