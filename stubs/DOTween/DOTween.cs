@@ -1,28 +1,23 @@
-// Stand-in for DOTween (DG.Tweening, a paid asset): tweens, sequences and the Transform/UI shortcuts, advanced by the engine stand-in's frame loop.
+// Stand-in for DOTween (DG.Tweening, a paid asset): tweens, sequences and the Transform shortcuts, advanced by the engine stand-in's frame loop.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace DG.Tweening
 {
     public delegate void TweenCallback();
-    public delegate T DOGetter<out T>();
-    public delegate void DOSetter<in T>(T pNewValue);
 
     public enum Ease
     {
-        Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic,
-        InQuart, OutQuart, InOutQuart, InQuint, OutQuint, InOutQuint, InExpo, OutExpo, InOutExpo, InCirc, OutCirc, InOutCirc,
-        InElastic, OutElastic, InOutElastic, InBack, OutBack, InOutBack, InBounce, OutBounce, InOutBounce,
-        Flash, InFlash, OutFlash, InOutFlash
+        Unset, Linear, OutQuad = 6,
+        Flash = 32
     }
-    public enum LoopType { Restart, Yoyo, Incremental }
-    public enum PathType { Linear, CatmullRom, CubicBezier }
-    public enum PathMode { Ignore, Full3D, TopDown2D, Sidescroller2D }
+    public enum LoopType { Restart, Yoyo }
+    public enum PathType { Linear, CatmullRom }
+    public enum PathMode { Full3D, Sidescroller2D }
     public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
-    [Flags] public enum AxisConstraint { None = 0, X = 2, Y = 4, Z = 8, W = 16 }
+    [Flags] public enum AxisConstraint { None = 0, X = 2, Y = 4, Z = 8 }
 
     public abstract class Tween
     {
@@ -87,7 +82,6 @@ namespace DG.Tweening
         }
 
         public void Rewind(bool includeDelay = true) { if (killed) return; Reset(); playing = false; }
-        public void Restart(bool includeDelay = true) { if (killed) return; Reset(); playing = true; }
         public void Complete() { if (!killed && !complete) Finish(); }
         public void Kill(bool complete = false)
         {
@@ -98,13 +92,6 @@ namespace DG.Tweening
             DOTween.active.Remove(this);
             onKill?.Invoke();
         }
-        public void TogglePause() { if (!killed) playing = !playing && !complete; }
-        public bool IsPlaying() => !killed && playing;
-        public bool IsActive() => !killed;
-        public bool IsComplete() => complete;
-        public float Duration(bool includeLoops = true) => includeLoops ? Full : duration;
-        public float Elapsed(bool includeLoops = true) => position;
-        public float ElapsedPercentage() => Full > 0 ? position / Full : 1f;
     }
 
     public class Tweener : Tween
@@ -168,38 +155,11 @@ namespace DG.Tweening
             return this;
         }
         public Sequence Append(Tween t) => Add(duration, t);
-        public Sequence Join(Tween t) => Add(lastStart, t);
-        public Sequence Insert(float atPosition, Tween t) => Add(atPosition, t);
-        public Sequence Prepend(Tween t)
-        {
-            float d = t.Full + t.delay;
-            for (int i = 0; i < items.Count; i++) items[i] = (items[i].at + d, items[i].t);
-            duration += d;
-            return Add(0, t);
-        }
-        public Sequence AppendInterval(float interval) { duration += interval; return this; }
-        public Sequence PrependInterval(float interval)
-        {
-            for (int i = 0; i < items.Count; i++) items[i] = (items[i].at + interval, items[i].t);
-            duration += interval;
-            return this;
-        }
-        public Sequence AppendCallback(TweenCallback callback) => InsertCallback(duration, callback);
-        public Sequence InsertCallback(float atPosition, TweenCallback callback)
-        {
-            var t = new Tweener(null, 0f, () => null) { onComplete = callback };
-            DOTween.active.Remove(t);
-            t.parent = this;
-            items.Add((atPosition, t));
-            duration = Math.Max(duration, atPosition);
-            return this;
-        }
     }
 
     public static class DOTween
     {
         internal static readonly List<Tween> active = new List<Tween>();
-        public static int TotalPlayingTweens() => active.Count(t => t.playing);
 
         internal static T Add<T>(T t) where T : Tween { active.Add(t); return t; }
         internal static void Step(float dt)
@@ -214,19 +174,11 @@ namespace DG.Tweening
         }
 
         public static Sequence Sequence() => Add(new Sequence());
-        public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration) =>
-            Add(new Tweener(null, duration, () => { float s = getter(); return k => setter(s + (endValue - s) * k); }));
-        public static Tweener To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration) =>
-            Add(new Tweener(null, duration, () => { var s = getter(); return k => setter(Vector3.LerpUnclamped(s, endValue, k)); }));
 
         static IEnumerable<Tween> With(object targetOrId) => active.Where(t => !t.killed && (Equals(t.target, targetOrId) || Equals(t.id, targetOrId))).ToList();
         public static int Kill(object targetOrId, bool complete = false) { var l = With(targetOrId).ToList(); foreach (var t in l) t.Kill(complete); return l.Count; }
         public static int Pause(object targetOrId) { var l = With(targetOrId).ToList(); foreach (var t in l) t.playing = false; return l.Count; }
-        public static int Play(object targetOrId) { var l = With(targetOrId).ToList(); foreach (var t in l) if (!t.complete) t.playing = true; return l.Count; }
         public static int Rewind(object targetOrId, bool includeDelay = true) { var l = With(targetOrId).ToList(); foreach (var t in l) t.Rewind(); return l.Count; }
-        public static int Restart(object targetOrId, bool includeDelay = true) { var l = With(targetOrId).ToList(); foreach (var t in l) t.Restart(); return l.Count; }
-        public static int Complete(object targetOrId) { var l = With(targetOrId).ToList(); foreach (var t in l) t.Complete(); return l.Count; }
-        public static bool IsTweening(object targetOrId) => With(targetOrId).Any(t => t.playing);
         public static int KillAll(bool complete = false) { var l = active.ToList(); foreach (var t in l) t.Kill(complete); active.Clear(); return l.Count; }
 
         public static float Evaluate(Ease ease, float t)
@@ -269,15 +221,8 @@ namespace DG.Tweening
     {
         public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
-        public static T SetLoops<T>(this T t, int loops, LoopType loopType = LoopType.Restart) where T : Tween { t.loops = loops == 0 ? 1 : loops; t.loopType = loopType; return t; }
         public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion = true) where T : Tween { t.autoKill = autoKillOnCompletion; return t; }
-        public static T SetId<T>(this T t, object id) where T : Tween { t.id = id; return t; }
-        public static T SetTarget<T>(this T t, object target) where T : Tween { t.target = target; return t; }
-        public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween => t;
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
-        public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { t.onStart = action; return t; }
-        public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }
-        public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { t.onKill = action; return t; }
         public static T Play<T>(this T t) where T : Tween { if (!t.killed && !t.complete) t.playing = true; return t; }
         public static T Pause<T>(this T t) where T : Tween { t.playing = false; return t; }
     }
@@ -290,25 +235,14 @@ namespace DG.Tweening
 
         public static Tweener DOMove(this Transform tr, Vector3 end, float duration, bool snapping = false) =>
             Make(tr, duration, () => { var s = tr.position; return k => tr.position = Lerp(s, end, k); });
-        public static Tweener DOMoveX(this Transform tr, float end, float duration, bool snapping = false) =>
-            Make(tr, duration, () => { var s = tr.position.x; return k => { var p = tr.position; p.x = Lerp(s, end, k); tr.position = p; }; });
-        public static Tweener DOMoveY(this Transform tr, float end, float duration, bool snapping = false) =>
-            Make(tr, duration, () => { var s = tr.position.y; return k => { var p = tr.position; p.y = Lerp(s, end, k); tr.position = p; }; });
         public static Tweener DOLocalMove(this Transform tr, Vector3 end, float duration, bool snapping = false) =>
             Make(tr, duration, () => { var s = tr.localPosition; return k => tr.localPosition = Lerp(s, end, k); });
-        public static Tweener DOLocalMoveX(this Transform tr, float end, float duration, bool snapping = false) =>
-            Make(tr, duration, () => { var s = tr.localPosition.x; return k => { var p = tr.localPosition; p.x = Lerp(s, end, k); tr.localPosition = p; }; });
         public static Tweener DOLocalMoveY(this Transform tr, float end, float duration, bool snapping = false) =>
             Make(tr, duration, () => { var s = tr.localPosition.y; return k => { var p = tr.localPosition; p.y = Lerp(s, end, k); tr.localPosition = p; }; });
         public static Tweener DOScale(this Transform tr, Vector3 end, float duration) =>
             Make(tr, duration, () => { var s = tr.localScale; return k => tr.localScale = Lerp(s, end, k); });
         public static Tweener DOScale(this Transform tr, float end, float duration) => tr.DOScale(new Vector3(end, end, end), duration);
-        public static Tweener DOScaleX(this Transform tr, float end, float duration) =>
-            Make(tr, duration, () => { var s = tr.localScale.x; return k => { var v = tr.localScale; v.x = Lerp(s, end, k); tr.localScale = v; }; });
-        public static Tweener DOScaleY(this Transform tr, float end, float duration) =>
-            Make(tr, duration, () => { var s = tr.localScale.y; return k => { var v = tr.localScale; v.y = Lerp(s, end, k); tr.localScale = v; }; });
 
-        public static Tweener DORotate(this Transform tr, Vector3 end, float duration, RotateMode mode = RotateMode.Fast) => Rotate(tr, end, duration, mode, false);
         public static Tweener DOLocalRotate(this Transform tr, Vector3 end, float duration, RotateMode mode = RotateMode.Fast) => Rotate(tr, end, duration, mode, true);
         static Tweener Rotate(Transform tr, Vector3 end, float duration, RotateMode mode, bool local) =>
             Make(tr, duration, () =>
@@ -331,13 +265,8 @@ namespace DG.Tweening
             k >= 1f ? 0f : (float)Math.Sin(k * Math.PI * Math.Max(1, vibrato)) * (1f - k) * (0.5f + 0.5f * Mathf.Clamp01(elasticity));
         public static Tweener DOPunchRotation(this Transform tr, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1f) =>
             Make(tr, duration, () => { var s = tr.localRotation; return k => tr.localRotation = s * Quaternion.Euler(punch * Punch(k, vibrato, elasticity)); }).SetEase(Ease.Linear);
-        public static Tweener DOPunchScale(this Transform tr, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1f) =>
-            Make(tr, duration, () => { var s = tr.localScale; return k => tr.localScale = s + punch * Punch(k, vibrato, elasticity); }).SetEase(Ease.Linear);
-        public static Tweener DOPunchPosition(this Transform tr, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1f, bool snapping = false) =>
-            Make(tr, duration, () => { var s = tr.localPosition; return k => tr.localPosition = s + punch * Punch(k, vibrato, elasticity); }).SetEase(Ease.Linear);
 
         public static PathTweener DOPath(this Transform tr, Vector3[] path, float duration, PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null) => MakePath(tr, path, duration, false);
-        public static PathTweener DOLocalPath(this Transform tr, Vector3[] path, float duration, PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null) => MakePath(tr, path, duration, true);
         static PathTweener MakePath(Transform tr, Vector3[] path, float duration, bool local)
         {
             PathTweener pt = null;
@@ -366,27 +295,8 @@ namespace DG.Tweening
             return pt;
         }
 
-        public static Tweener DOAnchorPos(this RectTransform rt, Vector2 end, float duration, bool snapping = false) =>
-            Make(rt, duration, () => { var s = rt.anchoredPosition; return k => rt.anchoredPosition = Lerp(s, end, k); });
-        public static Tweener DOAnchorPosY(this RectTransform rt, float end, float duration, bool snapping = false) =>
-            Make(rt, duration, () => { var s = rt.anchoredPosition.y; return k => rt.anchoredPosition = new Vector2(rt.anchoredPosition.x, Lerp(s, end, k)); });
-        public static Tweener DOSizeDelta(this RectTransform rt, Vector2 end, float duration, bool snapping = false) =>
-            Make(rt, duration, () => { var s = rt.sizeDelta; return k => rt.sizeDelta = Lerp(s, end, k); });
-
-        public static Tweener DOFade(this Graphic g, float end, float duration) =>
-            Make(g, duration, () => { var s = g.color.a; return k => { var c = g.color; c.a = Lerp(s, end, k); g.color = c; }; });
-        public static Tweener DOColor(this Graphic g, Color end, float duration) =>
-            Make(g, duration, () => { var s = g.color; return k => g.color = new Color(Lerp(s.r, end.r, k), Lerp(s.g, end.g, k), Lerp(s.b, end.b, k), Lerp(s.a, end.a, k)); });
-        public static Tweener DOFillAmount(this Image img, float end, float duration) =>
-            Make(img, duration, () => { var s = img.fillAmount; return k => img.fillAmount = Lerp(s, end, k); });
-        public static Tweener DOFade(this CanvasGroup cg, float end, float duration) =>
-            Make(cg, duration, () => { var s = cg.alpha; return k => cg.alpha = Lerp(s, end, k); });
-
         public static int DOKill(this Component target, bool complete = false) => DOTween.Kill(target, complete);
         public static int DORewind(this Component target, bool includeDelay = true) => DOTween.Rewind(target, includeDelay);
         public static int DOPause(this Component target) => DOTween.Pause(target);
-        public static int DOPlay(this Component target) => DOTween.Play(target);
-        public static int DORestart(this Component target, bool includeDelay = true) => DOTween.Restart(target, includeDelay);
-        public static int DOComplete(this Component target) => DOTween.Complete(target);
     }
 }

@@ -9,7 +9,6 @@ namespace Facebook.Unity
     public static class FB
     {
         public static bool IsInitialized { get; private set; }
-        public static bool IsLoggedIn => false;
 
         public static void Init(Action onInitComplete = null)
         {
@@ -32,17 +31,10 @@ namespace Facebook.Unity
     public static class AppEventName
     {
         public const string AchievedLevel = "fb_mobile_level_achieved";
-        public const string UnlockedAchievement = "fb_mobile_achievement_unlocked";
-        public const string CompletedTutorial = "fb_mobile_tutorial_completion";
-        public const string SpentCredits = "fb_mobile_spent_credits";
-        public const string Purchased = "fb_mobile_purchase";
     }
 
     public static class AppEventParameterName
     {
         public const string Level = "fb_level";
-        public const string Description = "fb_description";
-        public const string ContentID = "fb_content_id";
-        public const string Success = "fb_success";
     }
 }

@@ -6,7 +6,6 @@ namespace GooglePlayGames
 {
     public class PlayGamesPlatform
     {
-        public static bool DebugLogEnabled { get; set; }
         public static PlayGamesPlatform Instance { get; } = new PlayGamesPlatform();
         public static bool Activated { get; private set; }
 
@@ -18,13 +17,11 @@ namespace GooglePlayGames
         }
 
         public bool IsAuthenticated() => Social.localUser.authenticated;
-        public void Authenticate(Action<bool> callback) => Social.localUser.Authenticate(callback);
         public void SignOut()
         {
             Console.WriteLine("[PlayGames] SignOut");
             Social.SignOut();
         }
-        public string GetUserId() => Social.localUser.id;
 
     }
 }

@@ -4,9 +4,6 @@ using System;
 public static class IronSourceAdUnits
 {
     public const string REWARDED_VIDEO = "rewardedvideo";
-    public const string INTERSTITIAL = "interstitial";
-    public const string OFFERWALL = "offerwall";
-    public const string BANNER = "banner";
 }
 
 public class IronSourcePlacement
@@ -17,19 +14,6 @@ public class IronSourcePlacement
     {
         this.placementName = placementName; this.rewardName = rewardName; this.rewardAmount = rewardAmount;
     }
-    public string getPlacementName() => placementName;
-    public string getRewardName() => rewardName;
-    public int getRewardAmount() => rewardAmount;
-    public override string ToString() => placementName + " : " + rewardName + " : " + rewardAmount;
-}
-
-public class IronSourceError
-{
-    readonly int code; readonly string description;
-    public IronSourceError(int errorCode, string errorDescription) { code = errorCode; description = errorDescription; }
-    public int getCode() => code;
-    public string getDescription() => description;
-    public override string ToString() => code + " : " + description;
 }
 
 public static class IronSourceEvents
@@ -39,7 +23,6 @@ public static class IronSourceEvents
     public static event Action onRewardedVideoAdStartedEvent;
     public static event Action onRewardedVideoAdEndedEvent;
     public static event Action<IronSourcePlacement> onRewardedVideoAdRewardedEvent;
-    public static event Action<IronSourceError> onRewardedVideoAdShowFailedEvent;
     public static event Action<bool> onRewardedVideoAvailabilityChangedEvent;
 
     internal static void Opened() => onRewardedVideoAdOpenedEvent?.Invoke();
@@ -62,9 +45,7 @@ public class IronSource
         Console.WriteLine("[IronSource] init " + appKey + " " + string.Join(",", adUnits ?? new string[0]));
         IronSourceEvents.Availability(true);
     }
-    public void validateIntegration() => Console.WriteLine("[IronSource] validateIntegration");
     public void onApplicationPause(bool isPaused) => Console.WriteLine("[IronSource] onApplicationPause " + isPaused);
-    public void setConsent(bool consent) => Console.WriteLine("[IronSource] setConsent " + consent);
     public bool isRewardedVideoAvailable() => true;
     public void showRewardedVideo() => showRewardedVideo("DefaultRewardedVideo");
     public void showRewardedVideo(string placementName)

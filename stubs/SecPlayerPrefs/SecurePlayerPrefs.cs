@@ -61,9 +61,6 @@ namespace SecPlayerPrefs
             float.TryParse(Read(key), NumberStyles.Float, CultureInfo.InvariantCulture, out var v) ? v : defaultValue;
         public static void SetBool(string key, bool value) => Write(key, value ? "1" : "0");
         public static bool GetBool(string key, bool defaultValue = false) { var v = Read(key); return v == null ? defaultValue : v == "1"; }
-        public static bool HasKey(string key) => PlayerPrefs.HasKey(key);
-        public static void DeleteKey(string key) => PlayerPrefs.DeleteKey(key);
-        public static void Save() => PlayerPrefs.Save();
     }
 
     public class SecureDataManager<T> where T : new()

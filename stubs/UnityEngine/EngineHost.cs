@@ -112,13 +112,6 @@ namespace UnityEngine
             return Walk(objects.Where(g => g.transform.parent == null), 0);
         }
 
-        public static string PathOf(GameObject go)
-        {
-            var names = new List<string>();
-            for (var t = go.transform; t != null; t = t.parent) names.Insert(0, t.gameObject.name);
-            return string.Join("/", names);
-        }
-
         static IEnumerable<MonoBehaviour> Behaviours(List<GameObject> snap)
         {
             foreach (var go in snap)
