@@ -29,7 +29,7 @@ namespace DG.Tweening
         internal LoopType loopType;
         internal bool autoKill = true, playing = true, started, complete, killed;
         internal int createdFrame = Time.frameCount;
-        internal TweenCallback onComplete, onStart, onUpdate, onKill;
+        internal TweenCallback onComplete;
         internal Sequence parent;
 
         internal float Full => loops < 0 ? float.PositiveInfinity : duration * loops;
@@ -40,7 +40,7 @@ namespace DG.Tweening
 
         internal void Goto(float pos)
         {
-            if (!started) { started = true; Startup(); onStart?.Invoke(); }
+            if (!started) { started = true; Startup(); }
             if (loops != 1 && duration > 0)
             {
                 int idx = (int)(pos / duration);
@@ -49,7 +49,6 @@ namespace DG.Tweening
                 ApplyLocal(loopType == LoopType.Yoyo && idx % 2 == 1 ? duration - lt : lt);
             }
             else ApplyLocal(Math.Min(pos, duration));
-            onUpdate?.Invoke();
         }
 
         internal void Advance(float dt)
@@ -90,7 +89,6 @@ namespace DG.Tweening
             killed = true;
             playing = false;
             DOTween.active.Remove(this);
-            onKill?.Invoke();
         }
     }
 
@@ -123,7 +121,6 @@ namespace DG.Tweening
     public sealed class Sequence : Tween
     {
         readonly List<(float at, Tween t)> items = new List<(float, Tween)>();
-        float lastStart;
 
         internal override void Startup() { }
         internal override void ApplyLocal(float time)
@@ -150,7 +147,6 @@ namespace DG.Tweening
             at += t.delay;
             t.delay = 0;
             items.Add((at, t));
-            lastStart = at;
             duration = Math.Max(duration, at + (t.loops < 0 ? 0 : t.Full));
             return this;
         }

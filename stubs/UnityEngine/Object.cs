@@ -308,6 +308,12 @@ namespace UnityEngine
     {
         public abstract bool keepWaiting { get; }
     }
+    public sealed class WaitWhile : CustomYieldInstruction
+    {
+        readonly Func<bool> predicate;
+        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
+        public override bool keepWaiting => predicate();
+    }
 
     public sealed class Coroutine : YieldInstruction
     {

@@ -28,7 +28,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        internal static double timeD, timeSinceLevelLoadD, realtimeD;
+        internal static double timeD, timeSinceLevelLoadD;
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float timeScale { get; set; } = 1f;
@@ -42,7 +42,6 @@ namespace UnityEngine
             deltaTime = dt * timeScale;
             timeD += deltaTime;
             timeSinceLevelLoadD += deltaTime;
-            realtimeD += dt;
             frameCount++;
         }
     }
@@ -92,19 +91,10 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
-    }
-
     public static class SceneManager
     {
-        static Scene active = new Scene { name = "main_scene", buildIndex = 0 };
-        public static void LoadScene(string sceneName) => Load(sceneName, -1);
-        static void Load(string name, int index)
+        public static void LoadScene(string name)
         {
-            active = new Scene { name = name, buildIndex = index };
             if (EngineHost.SceneLoadRequested != null) EngineHost.SceneLoadRequested(name);
             else Console.WriteLine("[SceneManager] LoadScene " + name);
         }
