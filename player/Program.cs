@@ -160,7 +160,7 @@ public static class Program
             return true;
         }
         button.onClick.Invoke();
-        // the frames a popup asked for takes to show
+        // the frames a popup it opens needs to show
         Run(3);
         return true;
     }

@@ -211,21 +211,21 @@ public static class Scene
             }
         }
         // Each tab's rows in its panel
-        Managers_Handler managers = EngineHost.Find("Managers_Handler").GetComponent<Managers_Handler>();
+        void Move(RectTransform panel, IEnumerable<Component> rows)
+        {
+            foreach (Component row in rows)
+            {
+                row.transform.SetParent(panel, false);
+            }
+        }
         Upgrade_Handler gold = EngineHost.Find("Upgrade_Handler").GetComponent<Upgrade_Handler>();
-        List<Transform> rows = new List<Transform>();
-        rows.AddRange(Array.ConvertAll(managers.arr_managers, row => row.transform));
-        rows.ForEach(row => row.SetParent(layout.tabM, false));
-        rows.Clear();
-        rows.AddRange(new Transform[] { boosts.boost_script_1.transform, boosts.btn_boost_1.transform, boosts.boost_script_2.transform, boosts.btn_boost_2.transform, gold.txt_gold.transform });
-        rows.AddRange(Array.ConvertAll(gold.arr_goldUpgrades, row => row.transform));
-        rows.AddRange(new Transform[] { cash.txt_upgradeNo.transform, cash.moreUpgrades.transform });
-        rows.ForEach(row => row.SetParent(layout.tabBoosts, false));
-        cash.listParent.transform.SetParent(layout.scrollView, false);
-        rows.Clear();
-        rows.AddRange(Array.ConvertAll(elements.arr_elemRows, row => row.transform));
-        rows.ForEach(row => row.SetParent(layout.tabE, false));
-        Array.ForEach(elements.arr_txtElements, text => text.transform.SetParent(layout.hudE, false));
+        Move(layout.tabM, EngineHost.Find("Managers_Handler").GetComponent<Managers_Handler>().arr_managers);
+        Move(layout.tabBoosts, new Component[] { boosts.boost_script_1, boosts.btn_boost_1, boosts.boost_script_2, boosts.btn_boost_2, gold.txt_gold });
+        Move(layout.tabBoosts, gold.arr_goldUpgrades);
+        Move(layout.tabBoosts, new Component[] { cash.txt_upgradeNo, cash.moreUpgrades.transform });
+        Move(layout.scrollView, new Component[] { cash.listParent.transform });
+        Move(layout.tabE, elements.arr_elemRows);
+        Move(layout.hudE, elements.arr_txtElements);
         canvas.transform.SetAsFirstSibling();
     }
 

@@ -111,7 +111,6 @@ public class Gift_Handler : MonoBehaviour
         {
             game.n_totalGold += amount;
             GameManager.instance.RefreshHUD();
-            Upgrade_Handler.instance.RefreshGold();
             toast = string.Format(TextsConsts.txt_gold, amount);
         }
         else

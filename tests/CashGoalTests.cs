@@ -9,7 +9,7 @@ public class CashGoalTests
     public void CashUpgradeIsPaidRaisesProductionAndIsKept()
     {
         TestGame.NewGame();
-        TestGame.Click("Tab_Handler/arr_tabButtons_2");
+        TestGame.Tab(TabEnum.TAB_UPGRADES);
         string counter = "/" + FileManager.Instance.GetCashUpgradeNo();
         Assert.Equal("0" + counter, TestGame.Text("Canvas/tabBoosts/txt_upgradeNo"));
         TestGame.Click(ROW + "/btn_Buy");
@@ -27,7 +27,7 @@ public class CashGoalTests
         Assert.Equal("$ 3", TestGame.Text("Canvas/tabB/Module0/txt_ProductionQty"));
 
         TestGame.Restart();
-        TestGame.Click("Tab_Handler/arr_tabButtons_2");
+        TestGame.Tab(TabEnum.TAB_UPGRADES);
         Assert.Equal("1" + counter, TestGame.Text("Canvas/tabBoosts/txt_upgradeNo"));
         Assert.Equal("VAH", TestGame.Text(ROW + "/txt_title"));
         Assert.Equal("All buildings", TestGame.Text(ROW + "#8/txt_title"));

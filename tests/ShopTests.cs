@@ -34,7 +34,7 @@ public class ShopTests
     public void PaidOfferGrantsItsGoldAndLeavesTheShop()
     {
         TestGame.NewGame();
-        TestGame.Click("Tab_Handler/arr_tabButtons_4");
+        TestGame.Tab(TabEnum.TAB_SHOP);
         StoreService.PayNextPurchase();
         TestGame.Click(ROCKET + "btn_buy");
         Assert.Equal(1650, TestGame.Data.n_totalGold);
