@@ -16,7 +16,7 @@ public class BGScroller : MonoBehaviour
 
     void Start()
     {
-        startPosition = transform.position;
+        startPosition = transform.localPosition;
         if (SetAspectRatio.tallDisplayFlag)
         {
             // Tall displays use a longer tile so the wrap point matches the taller background.

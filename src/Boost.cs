@@ -78,7 +78,9 @@ public class Boost
             timestamp = 0;
             AdV_Manager.Instance.StopBoost(eType);
             GameManager.instance.RefreshAllBuildings();
-            Boost_Handler.instance.hudTimer_Video.SetActive(false);
+            StopBoostRunning(eType);
+            if(eType == BoostType.BOOST_VIDEO)
+              Boost_Handler.instance.hudTimer_Video.SetActive(false);
             GameManager.instance.SetShowVideoAdBtn();
           }
         }
@@ -332,7 +334,7 @@ public class Boost
           // The saved stack count is clamped to 1..n_maxBoostAds, so a zero or oversized saved
           // value can't extend the boost.
           if(activeLoc > DataManager.Instance.GetConfigData().n_maxBoostAds)
-            activeLoc = DataManager.Instance.GetConfigData().n_maxBoostAds;
+            data.n_activeNo = activeLoc = DataManager.Instance.GetConfigData().n_maxBoostAds;
            // count time
            double boostTime = TimeManager.GetTimeDiff(timestamp);
            // Production credited for offline time is capped at the total stacked duration. For
@@ -381,6 +383,7 @@ public class Boost
           {
             Reset();
             AdV_Manager.Instance.StopBoost(eType);
+            StopBoostRunning(eType);
             StopBoostCooldwon(eType);
             GameManager.instance.RefreshAllBuildingsBoost();
             if(eType == BoostType.BOOST_VIDEO)

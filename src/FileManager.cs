@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public sealed class FileManager
@@ -117,6 +118,7 @@ public sealed class FileManager
         {
             fileContent = null;
         }
+        www.Dispose();
         return fileContent;
 	}
 
@@ -142,12 +144,15 @@ public sealed class FileManager
 
                 // Insert needs index to be no larger than the list's current Count. Rows must
                 // therefore come in ascending order from 0, or an exception is thrown.
+                p_spaceProgramData.arr_spDates.Insert(index, grid[1, i]);
                 p_spaceProgramData.arr_spDescriptions.Insert(index, grid[2, i]);
                 p_spaceProgramData.arr_spNames.Insert(index, grid[3, i]);
-                // double.Parse with no culture uses the device's current culture, so the decimal
-                // separator in the file has to match it.
-                p_spaceProgramData.arr_spTimes.Insert(index, double.Parse(grid[7, i]));
-                p_spaceProgramData.arr_spCosts.Insert(index, double.Parse(grid[8, i]));
+                p_spaceProgramData.arr_spTypes.Insert(index, grid[4, i]);
+                p_spaceProgramData.arr_spSpeeds.Insert(index, grid[5, i]);
+                p_spaceProgramData.arr_spDistances.Insert(index, grid[6, i]);
+                // The files write decimals with a dot whatever the device's language.
+                p_spaceProgramData.arr_spTimes.Insert(index, double.Parse(grid[7, i], CultureInfo.InvariantCulture));
+                p_spaceProgramData.arr_spCosts.Insert(index, double.Parse(grid[8, i], CultureInfo.InvariantCulture));
             }
         }
     }
@@ -257,13 +262,13 @@ public sealed class FileManager
             {
                 int index = int.Parse(grid[0, i]);
 
-                p_managerBonuses.arr_steps.Insert(index, float.Parse(grid[1, i]));
-                p_managerBonuses.arr_discount.Insert(index, float.Parse(grid[2, i]));
+                p_managerBonuses.arr_steps.Insert(index, float.Parse(grid[1, i], CultureInfo.InvariantCulture));
+                p_managerBonuses.arr_discount.Insert(index, float.Parse(grid[2, i], CultureInfo.InvariantCulture));
 
                 for(int j=0;j<DataConsts.NO_MODULES;j++)
                 {
                     //+ 3 as the first columns are the index, step and discount
-                    p_managerPrices[j].arr_prices.Insert(index, double.Parse(grid[j + 3, i]));
+                    p_managerPrices[j].arr_prices.Insert(index, double.Parse(grid[j + 3, i], CultureInfo.InvariantCulture));
                 }
             }
         }
@@ -290,13 +295,13 @@ public sealed class FileManager
                 p_cashUpgradeValues.arr_upgrade_type.Insert(index, int.Parse(grid[1, i]));
                 p_cashUpgradeValues.arr_upgrade_type_index.Insert(index, int.Parse(grid[2, i]));
 
-                double costMan = double.Parse(grid[3, i]);
-                double costExp = double.Parse(grid[4, i]);
+                double costMan = double.Parse(grid[3, i], CultureInfo.InvariantCulture);
+                double costExp = double.Parse(grid[4, i], CultureInfo.InvariantCulture);
                 // The cost is written as mantissa and exponent so that very large numbers fit in
                 // the CSV. For example, 2.5 and 6 give 2,500,000.
                 p_cashUpgradeValues.arr_upgrade_cost.Insert(index, costMan* Math.Pow(10, costExp));
 
-                p_cashUpgradeValues.arr_upgrade_value.Insert(index, float.Parse(grid[5, i]));
+                p_cashUpgradeValues.arr_upgrade_value.Insert(index, float.Parse(grid[5, i], CultureInfo.InvariantCulture));
             }
         }
     }
@@ -432,7 +437,6 @@ public sealed class FileManager
 
         index *= 2;
 
-        index = 0;
         //I currently have only common upgrades implemented
         if ((int)elementType == (int)ElementUpgradeType.Common && index < p_buildingElemData[building].arr_common_index.Count)
         {

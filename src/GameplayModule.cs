@@ -131,13 +131,13 @@ public class GameplayModule : MonoBehaviour
 
         b_isProducing = p_buildingData.b_isProducing;
 
-        // Locked wins over every other state. An unlocked building with no running cycle and no
-        // manager falls back to idle.
+        // Locked wins over every other state. An unlocked building with no manager is idle, also
+        // while a cycle it started by hand still runs.
         if (!b_isUnlocked)
         {
             SetState(BuildingState.STATE_LOCKED);
         }
-        else if (!b_isProducing && !b_AutoProduce)
+        else if (!b_AutoProduce)
         {
             SetState(BuildingState.STATE_IDLE);
         }

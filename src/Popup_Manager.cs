@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public class ActivePopup
@@ -177,11 +178,11 @@ public class Popup_Manager : MonoBehaviour
                 p_activePopups.Push(popup);
             else // if in the stack, put on top
             {
-                // Pops whatever is on top, not necessarily the matching entry, then pushes the new
-                // one and clears currentOnTop so Update shows it.
-                p_activePopups.Pop();
+                // Takes the matching entry out, keeping the others in their order, then pushes the
+                // new one and clears currentOnTop so Update shows it.
+                p_activePopups = new Stack<ActivePopup>(p_activePopups.Where(p => p.controller != popup.controller).Reverse());
                 p_activePopups.Push(popup);
-                currentOnTop.controller = null;
+                currentOnTop = new ActivePopup();
             }
         }
     }

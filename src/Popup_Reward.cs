@@ -298,14 +298,10 @@ public class Popup_Reward : MonoBehaviour, IPopup
     }
 
     /// <summary>
-    /// Closing with back while the reward is showing runs the claim again.
+    /// The reward was granted in SetRewardData, so closing, with back too, grants nothing more.
     /// </summary>
     public void OnHide(bool backEvent)
     {
-        if (backEvent && showReward)
-        {
-            DoActionClaim();
-        }
         showReward = false;
     }
 

@@ -395,9 +395,9 @@ public class Settings_Handler : MonoBehaviour, IPopup
         sb.Append("mailto:");
         sb.Append(LocalizationManager.instance.GetText(TextKeys.txt_feedback_email));
         sb.Append("?subject=");
-        sb.Append(WWW.EscapeURL(LocalizationManager.instance.GetText(TextKeys.txt_feedback_subject)));
+        sb.Append(System.Uri.EscapeDataString(LocalizationManager.instance.GetText(TextKeys.txt_feedback_subject)));
         sb.Append("&body=");
-        sb.Append(WWW.EscapeURL(GameManager.instance.txt_playFabID.text));
+        sb.Append(System.Uri.EscapeDataString(GameManager.instance.txt_playFabID.text));
         Application.OpenURL(sb.ToString());
     }
 

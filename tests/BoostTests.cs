@@ -105,6 +105,36 @@ public class BoostTests
     }
 
     [Fact]
+    public void BoostOverWithItsCooldownOfflineHidesItsHudTimer()
+    {
+        NewGameWithArmy();
+        TestGame.Click(BTN_X4);
+        EngineHost.Broadcast("OnApplicationQuit");
+        DataManager.Instance.GetBoostData(0).f_timestamp -= 2200;
+        DataManager.Instance.Save();
+        TestGame.Start();
+        Assert.False(Program.Find(TIMER_X4).activeInHierarchy);
+        Assert.True(Pressable(BTN_X4));
+    }
+
+    [Fact]
+    public void GoldBoostThatEndsHidesItsOwnHudTimer()
+    {
+        TestGame.NewGame();
+        TestGame.Data.n_totalGold = 1000;
+        TestGame.Tab(TabEnum.TAB_UPGRADES);
+        TestGame.Click("Canvas/tabBoosts/arr_goldUpgrades_" + (int)GoldUpgradeType.BOOST_10X + "/btn_Buy");
+        Program.Run(1);
+        TestGame.Click("Popup_Small/prefabTItleIcon(Clone)/btn_Yes");
+        Boost_Handler.instance.StartBoost(BoostType.BOOST_VIDEO);
+        Assert.True(Program.Find("BonusTimer_Manager/arr_timers_2").activeSelf);
+        Boost_Handler.instance.GetBoost(BoostType.BOOST_GOLD_10X).RefreshBoostValues(1, 0);
+        Program.Wait(1.1);
+        Assert.False(Program.Find("BonusTimer_Manager/arr_timers_2").activeSelf);
+        Assert.True(Program.Find("Boost_Handler/hudTimer_Video").activeSelf);
+    }
+
+    [Fact]
     public void VideoButtonOpensThePopupWhoseVideoStartsThenStacksTheVideoBoost()
     {
         NewGameForVideo();

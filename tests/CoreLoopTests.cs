@@ -61,6 +61,11 @@ public class CoreLoopTests
         Assert.True(DataManager.Instance.GetBuildingData(BuildingType.MODULE_VAH).b_isUnlocked);
         Assert.Equal(36, TestGame.Data.f_totalMoney);
         Assert.True(TestGame.Get<UnityEngine.UI.Button>("Canvas/tabB/Module1/btn_Produce").interactable);
+
+        // saved in the middle of a cycle, it comes back bought, not for sale again
+        TestGame.Click("Canvas/tabB/Module1/btn_Produce");
+        TestGame.Restart();
+        Assert.Equal("Upgrade x1", TestGame.Text("Canvas/tabB/Module1/txt_upgradeBtn"));
     }
 
     [Fact]

@@ -24,6 +24,16 @@ public class ElementTests
     }
 
     [Fact]
+    public void LaterRowCostsItsOwnElements()
+    {
+        TestGame.NewGame();
+        DataManager.Instance.GetBuildingData(BuildingType.MODULE_CAPSTONE).n_elementCommonIndex = 1;
+        Elements_Handler.instance.RefreshElementValues();
+        Assert.Equal("4 " + TextsConsts.arr_elemNameShort[1] + " + 2 " + TextsConsts.arr_elemNameShort[2],
+            TestGame.Text("Canvas/tabE/arr_elemRows_0/txt_description"));
+    }
+
+    [Fact]
     public void RowShowsOnceItsBuildingIsUnlocked()
     {
         TestGame.NewGame();

@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -19,5 +21,22 @@ public class LanguageTests
         TestGame.Start();
         Assert.Equal("Stf. 1", TestGame.Text("Canvas/tabB/Module0/txt_level"));
         Assert.Equal("Kaufen", TestGame.Text("Canvas/tabB/Module1/txt_upgradeBtn"));
+    }
+
+    [Fact]
+    public void DataFilesReadTheSameOnADeviceWithACommaDecimal()
+    {
+        CultureInfo device = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            FileManager files = (FileManager)Activator.CreateInstance(typeof(FileManager), true);
+            Assert.Equal(2500, files.GetCashUpgradeCost(0));
+            Assert.Equal(1.5f, files.GetManagerStep(1));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = device;
+        }
     }
 }

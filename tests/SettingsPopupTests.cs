@@ -68,8 +68,8 @@ public class SettingsPopupTests
 
         TestGame.Click("Settings_Handler/feedbackBtn");
         Assert.Equal("mailto:" + LocalizationManager.instance.GetText(TextKeys.txt_feedback_email) + "?subject="
-            + WWW.EscapeURL(LocalizationManager.instance.GetText(TextKeys.txt_feedback_subject)) + "&body="
-            + WWW.EscapeURL(GameManager.instance.txt_playFabID.text), Application.OpenedUrls[^1]);
+            + Uri.EscapeDataString(LocalizationManager.instance.GetText(TextKeys.txt_feedback_subject)) + "&body="
+            + Uri.EscapeDataString(GameManager.instance.txt_playFabID.text), Application.OpenedUrls[^1]);
         Assert.Contains("P1", GameManager.instance.txt_playFabID.text);
         TestGame.Click("Settings_Handler/privacyBtn");
         Assert.EndsWith("/privacy-policy/", Application.OpenedUrls[^1]);
@@ -157,6 +157,19 @@ public class SettingsPopupTests
         Program.Run(2);
         Assert.True(Shown("Popup_Help"));
         Assert.True(popups.ClosePopup());
+        Assert.False(popups.ClosePopup());
+
+        // a high popup already stacked moves to the top; the one it passes stays under it
+        foreach (PopupType type in new[] { PopupType.SETTINGS, PopupType.LANG, PopupType.SETTINGS })
+        {
+            popups.ShowPopup(type, PopupPriority.HIGH);
+            Program.Run(1);
+        }
+        Assert.True(popups.ClosePopup());
+        Program.Run(1);
+        Assert.True(Shown("Popup_Lang"));
+        Assert.True(popups.ClosePopup());
+        Assert.False(Shown("Popup_Lang"));
         Assert.False(popups.ClosePopup());
     }
 }

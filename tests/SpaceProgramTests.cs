@@ -134,7 +134,7 @@ public class SpaceProgramTests
     }
 
     [Fact]
-    public void BackWhileTheRewardShowsClaimsTheItemsNotShownYetAgain()
+    public void BackWhileTheRewardShowsGrantsNothingMore()
     {
         TestGame.NewGame();
         SpaceProgramReward reward = new SpaceProgramReward();
@@ -146,6 +146,6 @@ public class SpaceProgramTests
         Assert.True(Program.Command("key escape"));
         Assert.False(Program.Find("Popup_Reward").activeSelf);
         Assert.Equal(1, DataManager.Instance.GetElementData(3).n_availElements);
-        Assert.Equal(2, DataManager.Instance.GetElementData(5).n_availElements);
+        Assert.Equal(1, DataManager.Instance.GetElementData(5).n_availElements);
     }
 }
