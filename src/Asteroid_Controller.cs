@@ -22,9 +22,7 @@ public class Asteroid_Controller : MonoBehaviour
     public void StartMovement(float speed)
     {
         transform.DOLocalMoveY(-1100, speed / 10f).SetEase(Ease.Linear).OnComplete(OnFinish);
-        float theTime = speed / 3;
-        int theAngle = 500;
-        transform.DOLocalRotate(new Vector3(0, 0, theAngle), theTime, RotateMode.LocalAxisAdd);
+        transform.DOLocalRotate(new Vector3(0, 0, 500), speed / 3, RotateMode.LocalAxisAdd);
     }
 
     private void OnFinish()
@@ -49,7 +47,6 @@ public class Asteroid_Controller : MonoBehaviour
             Destroy(txt.gameObject, 1.1f);
         }
 
-        Vector3 t = transform.position;
         Destroy(gameObject);
 
         SpaceProgram_Controller.instance.OnAsteroidTap(type);

@@ -557,8 +557,7 @@ public class Boost
     // AddBoostToStack instead of restarting.
     if(!cooldown && !running)
     {
-      string boost_type = type.ToString();
-      GameAnalyticsSDK.GameAnalytics.NewDesignEvent("Boost:Start:" + boost_type);
+      GameAnalyticsSDK.GameAnalytics.NewDesignEvent("Boost:Start:" + type.ToString());
       switch(type)
       {
         case BoostType.BOOST_GOLD_2H:

@@ -26,8 +26,8 @@ public class BuildingScript : MonoBehaviour
 
         if(fx_1 && fx_2)
         {
-            ParticleSystem go_fx_1 = GameObject.Instantiate(fx_1, buildingFloors[totalFloors].transform.position, Quaternion.identity, this.gameObject.transform);
-            ParticleSystem go_fx_2 = GameObject.Instantiate(fx_2, buildingFloors[totalFloors].transform.position, Quaternion.identity, this.gameObject.transform);
+            ParticleSystem go_fx_1 = GameObject.Instantiate(fx_1, buildingFloors[totalFloors].transform.position, Quaternion.identity, transform);
+            ParticleSystem go_fx_2 = GameObject.Instantiate(fx_2, buildingFloors[totalFloors].transform.position, Quaternion.identity, transform);
             // Effect copies are parented to the building and destroyed after 2 s, so repeated
             // shows don't accumulate objects.
             GameObject.Destroy(go_fx_1.gameObject, 2.0f);

@@ -89,11 +89,9 @@ public sealed class FileManager
 
 	private string GetFilePath()
 	{
-		string filePath = null;
 		// Android packs assets inside the APK, so they are reached through a jar:file URL into the
 		// archive rather than a plain file path.
-		filePath = "jar:file://" + Application.dataPath + "!/assets/";
-        return filePath;
+		return "jar:file://" + Application.dataPath + "!/assets/";
 	}
 
 	public string ReadFromFile(string filename)
@@ -112,7 +110,7 @@ public sealed class FileManager
         {
             // A null return means the read failed. Every reader then skips its table and leaves
             // its lists empty.
-            fileContent = www.text.Clone() as string;
+            fileContent = www.text;
         }
         else
         {
@@ -129,7 +127,7 @@ public sealed class FileManager
     {
         string fileOutput = ReadFromFile(FILE_SP);
 
-        if (string.IsNullOrEmpty(fileOutput) == false)
+        if (!string.IsNullOrEmpty(fileOutput))
         {
             string[,] grid = CSVUtil.SplitCsvGrid(fileOutput);
 
@@ -164,7 +162,7 @@ public sealed class FileManager
 	{
 		string fileOutput = ReadFromFile(FILE_ELEMENTS);
 
-		if (string.IsNullOrEmpty(fileOutput) == false)
+		if (!string.IsNullOrEmpty(fileOutput))
 		{
 			string[,] grid = CSVUtil.SplitCsvGrid(fileOutput);
 			int lines = int.Parse(grid[0, 0]);
@@ -190,7 +188,7 @@ public sealed class FileManager
 	{
 		string fileOutput = ReadFromFile(FILE_ELEM_UPGRADES);
 
-		if (string.IsNullOrEmpty(fileOutput) == false)
+		if (!string.IsNullOrEmpty(fileOutput))
 		{
 			string[,] grid = CSVUtil.SplitCsvGrid(fileOutput);
 
@@ -224,7 +222,7 @@ public sealed class FileManager
     {
         string fileOutput = ReadFromFile(FILE_GIFT);
 
-        if (string.IsNullOrEmpty(fileOutput) == false)
+        if (!string.IsNullOrEmpty(fileOutput))
         {
             string[,] grid = CSVUtil.SplitCsvGrid(fileOutput);
 
@@ -250,7 +248,7 @@ public sealed class FileManager
     {
         string fileOutput = ReadFromFile(FILE_MANAGERS);
 
-        if (string.IsNullOrEmpty(fileOutput) == false)
+        if (!string.IsNullOrEmpty(fileOutput))
         {
             string[,] grid = CSVUtil.SplitCsvGrid(fileOutput);
 
@@ -278,7 +276,7 @@ public sealed class FileManager
     {
         string fileOutput = ReadFromFile(FILE_CASH_UPGRADES);
 
-        if (string.IsNullOrEmpty(fileOutput) == false)
+        if (!string.IsNullOrEmpty(fileOutput))
         {
             string[,] grid = CSVUtil.SplitCsvGrid(fileOutput);
 
@@ -310,7 +308,7 @@ public sealed class FileManager
     {
         string fileOutput = ReadFromFile(FILE_GOALS);
 
-        if (string.IsNullOrEmpty(fileOutput) == false)
+        if (!string.IsNullOrEmpty(fileOutput))
         {
             string[,] grid = CSVUtil.SplitCsvGrid(fileOutput);
 
@@ -433,12 +431,12 @@ public sealed class FileManager
     {
         BuildingElementUpgrade elem = new BuildingElementUpgrade();
 
-        Int32 building = (int)buildingType;
+        int building = (int)buildingType;
 
         index *= 2;
 
         //I currently have only common upgrades implemented
-        if ((int)elementType == (int)ElementUpgradeType.Common && index < p_buildingElemData[building].arr_common_index.Count)
+        if (elementType == ElementUpgradeType.Common && index < p_buildingElemData[building].arr_common_index.Count)
         {
             // arr_common_index holds E1 and E2 side by side for each row, so entry index+1 is E2.
             elem.indexE1 = p_buildingElemData[building].arr_common_index[index]-1; //-1 because the element index counts starting at 1 instead of 0
@@ -451,34 +449,34 @@ public sealed class FileManager
         return elem;
     }
 
-    public String GetSP_Date(int index)
+    public string GetSP_Date(int index)
     {
         return p_spaceProgramData.arr_spDates[index];
     }
 
-    public String GetSP_Description(int index)
+    public string GetSP_Description(int index)
     {
         return p_spaceProgramData.arr_spDescriptions[index];
     }
 
-    public String GetSP_Name(int index)
+    public string GetSP_Name(int index)
     {
         // Clamped to the last mission like the times and costs.
         index = Math.Min(index, p_spaceProgramData.arr_spNames.Count - 1);
         return p_spaceProgramData.arr_spNames[index];
     }
 
-    public String GetSP_Type(int index)
+    public string GetSP_Type(int index)
     {
         return p_spaceProgramData.arr_spTypes[index];
     }
 
-    public String GetSP_Speed(int index)
+    public string GetSP_Speed(int index)
     {
         return p_spaceProgramData.arr_spSpeeds[index];
     }
 
-    public String GetSP_Distance(int index)
+    public string GetSP_Distance(int index)
     {
         return p_spaceProgramData.arr_spDistances[index];
     }

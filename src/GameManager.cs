@@ -135,18 +135,16 @@ public class GameManager : MonoBehaviour
         }
         
 
-        Button btn = btn_cheatMoney.GetComponent<Button>();
-        btn.onClick.AddListener(OnClickCheatMoney);
+        btn_cheatMoney.GetComponent<Button>().onClick.AddListener(OnClickCheatMoney);
 
-        Button btn2 = btn_setSave.GetComponent<Button>();
-        btn2.onClick.AddListener(OnClickResetSave);
+        btn_setSave.GetComponent<Button>().onClick.AddListener(OnClickResetSave);
 
         btn_videoAd.gameObject.SetActive(false);
 
         buildings = new GameplayModule[DataConsts.NO_MODULES];
         for (int i = 0; i < DataConsts.NO_MODULES; i++)
         {
-            buildings[i] = modules[i].gameObject.GetComponent<GameplayModule>();
+            buildings[i] = modules[i].GetComponent<GameplayModule>();
         }
 
         b_updateMoneySec = false;
@@ -154,10 +152,9 @@ public class GameManager : MonoBehaviour
         txt_totalMoney.text = Utils.FormatMoney(f_totalMoney, false);
         txt_totalGold.text = n_totalGold.ToString();
 
-        IEnumerator coroutineIdle = WaitAndGetIdleProduction(IDLE_WAIT);
         if (!getIdleSet)
         {
-            StartCoroutine(coroutineIdle);
+            StartCoroutine(WaitAndGetIdleProduction(IDLE_WAIT));
             getIdleSet = true;
 
         }
@@ -391,10 +388,9 @@ public class GameManager : MonoBehaviour
 
             if (gameInit)
             {
-                IEnumerator coroutineIdle = WaitAndGetIdleProduction(IDLE_WAIT);
                 if (!getIdleSet)
                 {
-                    StartCoroutine(coroutineIdle);
+                    StartCoroutine(WaitAndGetIdleProduction(IDLE_WAIT));
                     getIdleSet = true;
 
                 }
@@ -408,7 +404,7 @@ public class GameManager : MonoBehaviour
             {
                 showRateToastFlag = false;
 
-                ShowToast(String.Format(LocalizationManager.instance.GetText(TextKeys.txt_gold_cost), 5));
+                ShowToast(string.Format(LocalizationManager.instance.GetText(TextKeys.txt_gold_cost), 5));
             }
 
         }
@@ -471,10 +467,9 @@ public class GameManager : MonoBehaviour
 
             if (gameInit)
             {
-                IEnumerator coroutineIdle = WaitAndGetIdleProduction(IDLE_WAIT);
                 if (!getIdleSet)
                 {
-                    StartCoroutine(coroutineIdle);
+                    StartCoroutine(WaitAndGetIdleProduction(IDLE_WAIT));
                     getIdleSet = true;
 
                 }
@@ -964,8 +959,7 @@ public class GameManager : MonoBehaviour
 
     public void SetShowRocketAnim()
     {
-        IEnumerator coroutine = WaitAndShowAnimR(btn_rocket.gameObject, "btn_ads_pulse", WAIT_ROCKET_ANIM);
-        StartCoroutine(coroutine);
+        StartCoroutine(WaitAndShowAnimR(btn_rocket.gameObject, "btn_ads_pulse", WAIT_ROCKET_ANIM));
     }
 
     IEnumerator WaitAndShowAnimR(GameObject obj, string anim, float time)
@@ -979,7 +973,7 @@ public class GameManager : MonoBehaviour
     {
         int diff = (int)TimeManager.GetTimeDiff(DataManager.Instance.GetGameData().f_first_timeStamp);
 
-        return diff/(86400);
+        return diff / 86400;
     }
 
     public bool IsNewDay()
@@ -999,7 +993,6 @@ public class GameManager : MonoBehaviour
     {
         StringBuilder sb = new StringBuilder();
 
-        sb.Length = 0;
         sb.Append("PlayFab ID: ");
         sb.Append(id);
         sb.Append(" / V: ");
@@ -1038,8 +1031,7 @@ public class GameManager : MonoBehaviour
             return;
         }
 
-        IEnumerator coroutine = WaitAndShowNews(WAIT_NEWS, data);
-        StartCoroutine(coroutine);
+        StartCoroutine(WaitAndShowNews(WAIT_NEWS, data));
     }
 
     IEnumerator WaitAndShowNews(float time, string data)
@@ -1064,8 +1056,7 @@ public class GameManager : MonoBehaviour
             return;
         }
 
-        IEnumerator coroutine = WaitAndShowDown(WAIT_NEWS, data);
-        StartCoroutine(coroutine);
+        StartCoroutine(WaitAndShowDown(WAIT_NEWS, data));
     }
 
     IEnumerator WaitAndShowDown(float time, int data)
@@ -1112,7 +1103,7 @@ public class GameManager : MonoBehaviour
 
         if (val > 0)
         {
-            ShowToast(String.Format(TextsConsts.txt_srp_xp, val));
+            ShowToast(string.Format(TextsConsts.txt_srp_xp, val));
         }
     }
 }

@@ -84,9 +84,6 @@ public class GameplayModule : MonoBehaviour
 
     void Start()
     {
-        p_buildingData = new BuildingData();
-        // The object created on the line above is replaced at once by the stored data for this
-        // building type.
         p_buildingData = DataManager.Instance.GetBuildingData(e_moduleType);
 
         tempMoney = 0;
@@ -182,11 +179,9 @@ public class GameplayModule : MonoBehaviour
 
         n_productionPerSec = 0;
 
-        Button tempBtn = btn_Upgrade.GetComponent<Button>();
-        tempBtn.onClick.AddListener(OnClickUpgradeBtn);
+        btn_Upgrade.GetComponent<Button>().onClick.AddListener(OnClickUpgradeBtn);
 
-        Button tempBtn2 = btn_Produce.GetComponent<Button>();
-        tempBtn2.onClick.AddListener(OnClickProduceBtn);
+        btn_Produce.GetComponent<Button>().onClick.AddListener(OnClickProduceBtn);
 
         txt_ProductionQty.text = Utils.FormatMoney(f_productionQty);
 
@@ -747,9 +742,9 @@ public class GameplayModule : MonoBehaviour
                 {
                     // Normal: Substract boost time
                     idleProductionTime = idleProductionTime - boostProductionTime;
-                    retVal = (idleProductionTime) / f_productionTime * f_productionQty;
+                    retVal = idleProductionTime / f_productionTime * f_productionQty;
                     // Boosted
-                    retVal += (boostProductionTime) / f_productionTime * f_productionQty * AdV_Manager.Instance.GetAdBoost();
+                    retVal += boostProductionTime / f_productionTime * f_productionQty * AdV_Manager.Instance.GetAdBoost();
 
                 }
                 else  // Full boost
@@ -818,7 +813,7 @@ public class GameplayModule : MonoBehaviour
         n_moduleLvl = 0;
         b_isUnlocked = DataManager.Instance.GetBuildingData(e_moduleType).b_isUnlocked;
         b_AutoProduce = false;
-        f_startTime = default(double);
+        f_startTime = 0;
         b_isProducing = false;
         b_showPerSecond = false;
         n_managerLvl = -1;

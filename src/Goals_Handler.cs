@@ -200,7 +200,7 @@ public class Goals_Handler : MonoBehaviour, IPopup
 
             // The bar gets the raw ratio, which can exceed 1 (12/10 = 1.2), and a zero target
             // would divide by zero.
-            script_goal[i].p_progressBar.SetFixedValue(arr_curGoal[i] / (float)(arr_targetGoal[i]));
+            script_goal[i].p_progressBar.SetFixedValue(arr_curGoal[i] / (float)arr_targetGoal[i]);
 
             script_goal[i].btn_claim.interactable = DataManager.Instance.GetGoalData(i).b_canClaimGoal;
 

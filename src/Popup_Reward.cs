@@ -265,7 +265,7 @@ public class Popup_Reward : MonoBehaviour, IPopup
 
         for (int i = 0; i < 4; i++)
         {
-            if ((p_reward.elements[i] >= 0) && (p_reward.elements[i] < 8))
+            if (p_reward.elements[i] >= 0 && p_reward.elements[i] < 8)
             {
                 Elements_Handler.instance.AddElements(p_reward.elements[i]
                     , mutOffer * mutVideo * DataManager.Instance.GetConfigData().n_sp_elem_qty);

@@ -44,7 +44,7 @@ public class SetAspectRatio : MonoBehaviour
         scaler = gameObject.GetComponent<CanvasScaler>();
         // 0.5625 is 9:16 portrait. For example, 1080x1920 gives 0.5625, 1080x2160 gives 0.5 and
         // 1080x2340 about 0.4615, and the last two fall inside the tall band of 0.46–0.5.
-        float screenRatio = (float)Screen.width / (float)Screen.height;
+        float screenRatio = (float)Screen.width / Screen.height;
         if (screenRatio <= 0.5625)
         {
             // Only this band moves panels. Ratios under 0.46 keep the default layout but still get

@@ -28,8 +28,7 @@ public class SetItemData_Managers : MonoBehaviour
     {
         // The listener is added once in Start, so assigning SetManagerBuilding later changes what
         // the button buys without rebinding.
-        var btn = btn_Buy.GetComponent<Button>();
-        btn.onClick.AddListener(OnBtnBuy);
+        btn_Buy.GetComponent<Button>().onClick.AddListener(OnBtnBuy);
     }
 
     public void SetManagerBuilding(int val)

@@ -9,5 +9,5 @@ public class Set_ItemShop : MonoBehaviour {
 
 	public TextMeshProUGUI txt_price;
 	public TextMeshProUGUI txt_goldQty;
-	public UnityEngine.UI.Image icon_gold;
+	public Image icon_gold;
 }

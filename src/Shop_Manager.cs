@@ -83,7 +83,7 @@ public class Shop_Manager : MonoBehaviour, IPopup {
 
 		// Each visible offer takes one row of three points; the gold packs start after those rows,
 		// hence begin at 0, 3 or 6.
-		if (DataManager.Instance.GetGameData().b_starterPurchased == false && DataManager.Instance.GetGameData().b_offerRocketPurchased == false) {
+		if (!DataManager.Instance.GetGameData().b_starterPurchased && !DataManager.Instance.GetGameData().b_offerRocketPurchased) {
 			//Rocket visible - Starter visible
 			rocketIndex = 1;
 			// With both offers shown, the rocket sits on point 1 and the starter on point 4, each
@@ -91,13 +91,13 @@ public class Shop_Manager : MonoBehaviour, IPopup {
 			starterIndex = 4;
 			items_begin = 6;
 			rows = 4;
-		} else if (DataManager.Instance.GetGameData().b_starterPurchased == false && DataManager.Instance.GetGameData().b_offerRocketPurchased == true) {
+		} else if (!DataManager.Instance.GetGameData().b_starterPurchased && DataManager.Instance.GetGameData().b_offerRocketPurchased) {
 			//Rocket not visible - Starter visible
 			rocketIndex = -1;
 			starterIndex = 1;
 			items_begin = 3;
 			rows = 3;
-		} else if (DataManager.Instance.GetGameData().b_starterPurchased == true && DataManager.Instance.GetGameData().b_offerRocketPurchased == false) {
+		} else if (DataManager.Instance.GetGameData().b_starterPurchased && !DataManager.Instance.GetGameData().b_offerRocketPurchased) {
 			//Rocket visible - Starter not visible
 			rocketIndex = 1;
 			starterIndex = -1;
@@ -123,7 +123,7 @@ public class Shop_Manager : MonoBehaviour, IPopup {
 		int index = 6;
 		// Checks greater than zero, so an offer placed on point 0 would never be spawned.
 		if (rocketIndex > 0) {
-			cloneItems[index] = (GameObject) Instantiate (prefabRocket, spawnPoints[rocketIndex].transform.position, Quaternion.identity, spawnPoints[rocketIndex].transform);
+			cloneItems[index] = Instantiate (prefabRocket, spawnPoints[rocketIndex].transform.position, Quaternion.identity, spawnPoints[rocketIndex].transform);
 			Set_ItemShop item = cloneItems[index].GetComponent<Set_ItemShop>();
 			item.txt_goldQty.text = "1600";
 			item.txt_price.text = IAP_Manager.instance.GetPriceExtensionForItem (6);
@@ -138,7 +138,7 @@ public class Shop_Manager : MonoBehaviour, IPopup {
 		index++;
 		//STARTER PACK
 		if (starterIndex > 0) {
-			cloneItems[index] = (GameObject) Instantiate (prefabStarter, spawnPoints[starterIndex].transform.position, Quaternion.identity, spawnPoints[starterIndex].transform);
+			cloneItems[index] = Instantiate (prefabStarter, spawnPoints[starterIndex].transform.position, Quaternion.identity, spawnPoints[starterIndex].transform);
 			Set_ItemShop item = cloneItems[index].GetComponent<Set_ItemShop>();
 			item.txt_goldQty.text = DataManager.Instance.GetConfigData().n_starterPack_gold.ToString();
 			item.txt_price.text = IAP_Manager.instance.GetPriceExtensionForItem (8);
@@ -150,7 +150,7 @@ public class Shop_Manager : MonoBehaviour, IPopup {
 
 		for (int i = 0; i < NO_ITEMS; i++) {
 			// Example: with only the starter shown, pack 0 lands on point 3 and pack 5 on point 8.
-			cloneItems[i] = (GameObject) Instantiate (prefabItem, spawnPoints[i + items_begin].transform.position, Quaternion.identity, spawnPoints[i + items_begin].transform);
+			cloneItems[i] = Instantiate (prefabItem, spawnPoints[i + items_begin].transform.position, Quaternion.identity, spawnPoints[i + items_begin].transform);
 			Set_ItemShop item = cloneItems[i].GetComponent<Set_ItemShop>();
 			item.txt_goldQty.text = IAP_Manager.instance.arr_goldPacks[i].ToString ();
 			item.txt_price.text = IAP_Manager.instance.GetPriceExtensionForItem (i);
@@ -165,7 +165,7 @@ public class Shop_Manager : MonoBehaviour, IPopup {
 	public void OnShow () {
 		// Layout is built only on the first show; later purchases need ForceRefreshLayout to drop
 		// sold offers.
-		if (refreshLayout == true) {
+		if (refreshLayout) {
 			RefreshLayout ();
 			refreshLayout = false;
 		}

@@ -239,7 +239,6 @@ public class Popup_Small : MonoBehaviour, IPopup
                             break;
 
                         case 5:
-                            int tmp = DataManager.Instance.GetGameData().n_goldProfitBonusIndex;
                             scriptPrefab.txt_content.text = TextsConsts.txt_gold_31x;
                             scriptPrefab.icon.sprite = goldIconList[index];
                             sb.Length = 0;

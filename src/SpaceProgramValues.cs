@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 
 /// <summary>
@@ -6,12 +5,12 @@ using System.Collections.Generic;
 /// </summary>
 public class SpaceProgramValues
 {
-    public List<String> arr_spDates = new List<String>();
-    public List<String> arr_spDescriptions = new List<String>();
-    public List<String> arr_spNames = new List<String>();
-    public List<String> arr_spTypes = new List<String>();
-    public List<String> arr_spSpeeds = new List<String>();
-    public List<String> arr_spDistances = new List<String>();
+    public List<string> arr_spDates = new List<string>();
+    public List<string> arr_spDescriptions = new List<string>();
+    public List<string> arr_spNames = new List<string>();
+    public List<string> arr_spTypes = new List<string>();
+    public List<string> arr_spSpeeds = new List<string>();
+    public List<string> arr_spDistances = new List<string>();
     public List<double> arr_spTimes = new List<double>();
     public List<double> arr_spCosts = new List<double>();
 }
