@@ -193,8 +193,8 @@ public class Boost_Handler : MonoBehaviour
     public void RefreshBoostValues()
     {
         GameData data = DataManager.Instance.GetGameData();
-        arr_boosts[0].RefreshBoostValues(data.f_boost_duration_x4, data.f_boost_cooldown_x4);
-        arr_boosts[1].RefreshBoostValues(data.f_boost_duration_x3, data.f_boost_cooldown_x3);
+        arr_boosts[(int)BoostType.BOOST_X4].RefreshBoostValues(data.f_boost_duration_x4, data.f_boost_cooldown_x4);
+        arr_boosts[(int)BoostType.BOOST_X3].RefreshBoostValues(data.f_boost_duration_x3, data.f_boost_cooldown_x3);
     }
 
     public bool IsBoostVideoAdRunning()

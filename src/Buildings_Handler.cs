@@ -16,11 +16,11 @@ public class Buildings_Handler : MonoBehaviour
         }
     }
 
-    public BuildingScript[] arr_buildings = new BuildingScript[8];
+    public BuildingScript[] arr_buildings = new BuildingScript[DataConsts.NO_MODULES];
     public ParticleSystem fx_levelUp_1;
     public ParticleSystem fx_levelUp_2;
 
-    private int[] arr_levels = new int[8];
+    private int[] arr_levels = new int[DataConsts.NO_MODULES];
 
     /// <summary>
     /// Shows the floors a building has at start, with no effect.

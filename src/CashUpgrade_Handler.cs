@@ -254,11 +254,11 @@ public class CashUpgrade_Handler : MonoBehaviour
 		case CashUpgradeType.BOOST_COOLDOWN:
 			// Only boost indices 0 and 1 are stored. Other indices still refresh the boosts and
 			// count as a purchase.
-			if (type_index == 0) {
+			if (type_index == (int)BoostType.BOOST_X4) {
 				// Cooldown and duration upgrades replace the stored value rather than adding to
 				// it.
 				DataManager.Instance.GetGameData ().f_boost_cooldown_x4 = value;
-			} else if (type_index == 1) {
+			} else if (type_index == (int)BoostType.BOOST_X3) {
 				DataManager.Instance.GetGameData ().f_boost_cooldown_x3 = value;
 			}
 
@@ -270,9 +270,9 @@ public class CashUpgrade_Handler : MonoBehaviour
 			GameManager.instance.ShowToast (p_sb.ToString ());
 			break;
 		case CashUpgradeType.BOOST_DURATION:
-			if (type_index == 0) {
+			if (type_index == (int)BoostType.BOOST_X4) {
 				DataManager.Instance.GetGameData ().f_boost_duration_x4 = value;
-			} else if (type_index == 1) {
+			} else if (type_index == (int)BoostType.BOOST_X3) {
 				DataManager.Instance.GetGameData ().f_boost_duration_x3 = value;
 			}
 

@@ -172,7 +172,7 @@ public sealed class FileManager
 			{
 				int index = int.Parse(grid[0, i]);
 
-				for (int j = 0; j < 8; j++)
+				for (int j = 0; j < DataConsts.NO_ELEM; j++)
 				{
 					//+ 1 as the first is the index
 					p_elementData[j].arr_elem_sp.Insert(index, int.Parse(grid[j + 1, i]));
@@ -202,7 +202,7 @@ public sealed class FileManager
 
                 // Each building uses four columns: E1 index, E1 qty, E2 index, E2 qty. Building j
                 // starts at column 1 + 4j, so building 2 uses columns 9 to 12.
-                for (int j = 0; j < 8; j++)
+                for (int j = 0; j < DataConsts.NO_MODULES; j++)
                 {
                     // Row index is stored as the pair index*2 and index*2+1. Row 3 fills slots 6
                     // and 7.

@@ -22,7 +22,7 @@ public class GameManager : MonoBehaviour
 
     // Gameplay module prefabs
 
-    public GameObject[] modules = new GameObject[8];
+    public GameObject[] modules = new GameObject[DataConsts.NO_MODULES];
 
     private GameplayModule[] buildings;
 
@@ -189,12 +189,12 @@ public class GameManager : MonoBehaviour
             Gift_Handler.instance.HideForTutorial();
         }
 
-        if (buildings[6].IsUnlocked())
+        if (buildings[(int)BuildingType.MODULE_ARMY].IsUnlocked())
         {
             DataManager.Instance.GetGameData().b_boost_x4_locked = false;
         }
 
-        if (buildings[7].IsUnlocked())
+        if (buildings[(int)BuildingType.MODULE_TOURISM].IsUnlocked())
         {
             DataManager.Instance.GetGameData().b_boost_x3_locked = false;
         }
@@ -1087,11 +1087,11 @@ public class GameManager : MonoBehaviour
         {
             Tutorial_Manager.instance.TriggerNextStep(TutorialStep.MANAGER_STEP_5);
         }
-        else if (f_totalMoney >= DataConsts.arr_baseBuildingCost[1])
+        else if (f_totalMoney >= DataConsts.arr_baseBuildingCost[(int)BuildingType.MODULE_VAH])
         {
             Tutorial_Manager.instance.TriggerNextStep(TutorialStep.B_BUY_STEP_4);
         }
-        else if (f_totalMoney >= DataConsts.arr_baseBuildingCost[0])
+        else if (f_totalMoney >= DataConsts.arr_baseBuildingCost[(int)BuildingType.MODULE_CAPSTONE])
         {
             Tutorial_Manager.instance.TriggerNextStep(TutorialStep.B_UPGRADE_STEP_3);
         }

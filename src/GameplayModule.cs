@@ -102,7 +102,7 @@ public class GameplayModule : MonoBehaviour
             b_isUnlocked = true;
             SetState(BuildingState.STATE_IDLE);
 
-            Buildings_Handler.instance.SetInitialBuldingLevel(0, 1);
+            Buildings_Handler.instance.SetInitialBuldingLevel((int)BuildingType.MODULE_CAPSTONE, 1);
         }
 
         Buildings_Handler.instance.SetInitialBuldingLevel((int)e_moduleType, AdV_Manager.Instance.GetBuildingLevelForAnim(n_moduleLvl));

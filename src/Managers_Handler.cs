@@ -4,7 +4,7 @@ public class Managers_Handler : MonoBehaviour
 {
     public static Managers_Handler instance = null;
 
-    public SetItemData_Managers[] arr_managers = new SetItemData_Managers[8];
+    public SetItemData_Managers[] arr_managers = new SetItemData_Managers[DataConsts.NO_MODULES];
 
     void Awake()
     {

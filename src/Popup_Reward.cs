@@ -195,7 +195,7 @@ public class Popup_Reward : MonoBehaviour, IPopup
         {
             // Only indices 0 to 7 are valid elements, matching the 8 entries in p_ElemColors. A
             // value of -1 marks a slot as empty or already shown.
-            if (p_reward.elements[i] > -1 && p_reward.elements[i] < 8)
+            if (p_reward.elements[i] > -1 && p_reward.elements[i] < DataConsts.NO_ELEM)
             {
                 // When one element is listed and slots 0 and 1 hold the same value, they are shown
                 // as one item with twice the quantity, and both slots are cleared.
@@ -265,7 +265,7 @@ public class Popup_Reward : MonoBehaviour, IPopup
 
         for (int i = 0; i < 4; i++)
         {
-            if (p_reward.elements[i] >= 0 && p_reward.elements[i] < 8)
+            if (p_reward.elements[i] >= 0 && p_reward.elements[i] < DataConsts.NO_ELEM)
             {
                 Elements_Handler.instance.AddElements(p_reward.elements[i]
                     , mutOffer * mutVideo * DataManager.Instance.GetConfigData().n_sp_elem_qty);

@@ -28,7 +28,7 @@ public class Popup_Small : MonoBehaviour, IPopup
     public GameObject prefabText;
     public GameObject spawnBox;
 
-    public Sprite[] elementList = new Sprite[8];
+    public Sprite[] elementList = new Sprite[DataConsts.NO_ELEM];
     public Sprite[] goldIconList;
 
     public Button btnClose;
@@ -208,19 +208,19 @@ public class Popup_Small : MonoBehaviour, IPopup
                     // texts.
                     switch (index)
                     {
-                        case 0:
+                        case (int)GoldUpgradeType.WARP_24H:
                             scriptPrefab.txt_multiplier.text = TextsConsts.txt_gold_24h;
                             scriptPrefab.icon.sprite = goldIconList[index];
                             scriptPrefab.txt_content.text = Utils.FormatMoney(AdV_Manager.Instance.GetProfitHours(24), true);
                             break;
 
-                        case 1:
+                        case (int)GoldUpgradeType.WARP_72H:
                             scriptPrefab.txt_multiplier.text = TextsConsts.txt_gold_72h;
                             scriptPrefab.icon.sprite = goldIconList[index];
                             scriptPrefab.txt_content.text = Utils.FormatMoney(AdV_Manager.Instance.GetProfitHours(72), true);
                             break;
 
-                        case 3:
+                        case (int)GoldUpgradeType.PROFIT_3X:
                             scriptPrefab.txt_content.text = TextsConsts.txt_gold_3x;
                             scriptPrefab.icon.sprite = goldIconList[index];
                             sb.Length = 0;
@@ -229,7 +229,7 @@ public class Popup_Small : MonoBehaviour, IPopup
                             scriptPrefab.txt_multiplier.text = "Forever";
                             break;
 
-                        case 4:
+                        case (int)GoldUpgradeType.PROFIT_12X:
                             scriptPrefab.txt_content.text = TextsConsts.txt_gold_12x;
                             scriptPrefab.icon.sprite = goldIconList[index];
                             sb.Length = 0;
@@ -238,7 +238,7 @@ public class Popup_Small : MonoBehaviour, IPopup
                             scriptPrefab.txt_multiplier.text = "Forever";
                             break;
 
-                        case 5:
+                        case (int)GoldUpgradeType.PROFIT_31X:
                             scriptPrefab.txt_content.text = TextsConsts.txt_gold_31x;
                             scriptPrefab.icon.sprite = goldIconList[index];
                             sb.Length = 0;
@@ -247,7 +247,7 @@ public class Popup_Small : MonoBehaviour, IPopup
                             scriptPrefab.txt_multiplier.text = "Forever";
                             break;
 
-                        case 2:
+                        case (int)GoldUpgradeType.IDLE_4X:
                             scriptPrefab.txt_content.text = TextsConsts.txt_gold_4x;
                             scriptPrefab.icon.sprite = goldIconList[index];
                             sb.Length = 0;
@@ -256,7 +256,7 @@ public class Popup_Small : MonoBehaviour, IPopup
                             scriptPrefab.txt_multiplier.text = "4 hours";
                             break;
 
-                        case 9:
+                        case (int)GoldUpgradeType.BOOST_10X:
                             scriptPrefab.txt_content.text = TextsConsts.txt_gold_10x;
                             scriptPrefab.icon.sprite = goldIconList[index];
                             sb.Length = 0;
@@ -264,7 +264,7 @@ public class Popup_Small : MonoBehaviour, IPopup
                             sb.Append("X");
                             scriptPrefab.txt_multiplier.text = "1 hour";
                             break;
-                        case 10:
+                        case (int)GoldUpgradeType.BOOST_50X:
                             scriptPrefab.txt_content.text = TextsConsts.txt_gold_50x;
                             scriptPrefab.icon.sprite = goldIconList[index];
                             sb.Length = 0;
@@ -272,9 +272,9 @@ public class Popup_Small : MonoBehaviour, IPopup
                             sb.Append("X");
                             scriptPrefab.txt_multiplier.text = "1 hour";
                             break;
-                        case 6:
-                        case 7:
-                        case 8:
+                        case (int)GoldUpgradeType.BOOST_COOLDOWN:
+                        case (int)GoldUpgradeType.BOOST_2H:
+                        case (int)GoldUpgradeType.PRESTIGE:
                         default:
                             break;
                     }

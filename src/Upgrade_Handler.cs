@@ -15,7 +15,7 @@ public class Upgrade_Handler : MonoBehaviour
     static readonly string[] arr_desc = new string[]
     {
         TextsConsts.txt_gold_24h, TextsConsts.txt_gold_72h, TextsConsts.txt_gold_4x, TextsConsts.txt_gold_3x,
-        TextsConsts.txt_gold_12x, TextsConsts.txt_gold_31x, TextsConsts.txt_gold_cooldown, DataConsts.arr_boostNames[3],
+        TextsConsts.txt_gold_12x, TextsConsts.txt_gold_31x, TextsConsts.txt_gold_cooldown, DataConsts.arr_boostNames[(int)BoostType.BOOST_GOLD_2H],
         TextKeys.txt_smallpop_prestige_title, TextsConsts.txt_gold_10x, TextsConsts.txt_gold_50x
     };
 
@@ -78,7 +78,7 @@ public class Upgrade_Handler : MonoBehaviour
         {
             case GoldUpgradeType.WARP_24H:
             case GoldUpgradeType.WARP_72H:
-                double profit = AdV_Manager.Instance.GetProfitHours(index == 0 ? 24 : 72);
+                double profit = AdV_Manager.Instance.GetProfitHours(index == (int)GoldUpgradeType.WARP_24H ? 24 : 72);
                 GameManager.instance.AddMoneyToTotal(profit);
                 GameManager.instance.ShowToast(LocalizationManager.instance.GetText(TextKeys.txt_gold_you_get) + Utils.FormatMoney(profit, true));
                 break;
