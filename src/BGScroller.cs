@@ -10,7 +10,7 @@ public class BGScroller : MonoBehaviour
     public float tileSizeZ;
 
     private Vector3 startPosition;
-    private float newPos;
+    private float scrollDistance;
 
     private bool scroll;
 
@@ -28,17 +28,17 @@ public class BGScroller : MonoBehaviour
     {
         if (scroll)
         {
-            newPos += Time.deltaTime * scrollSpeed;
-            transform.localPosition = startPosition + Vector3.down * newPos;
+            scrollDistance += Time.deltaTime * scrollSpeed;
+            transform.localPosition = startPosition + Vector3.down * scrollDistance;
             // The wrap point is offset by the same 65 units as the reset position, so each loop
             // covers exactly tileSizeZ.
             if (transform.localPosition.y <= (-tileSizeZ - 65))
             {
-                Vector3 tmp = new Vector3(0, -65, 0);
-                transform.localPosition = tmp;
-                startPosition = tmp;
+                Vector3 resetPosition = new Vector3(0, -65, 0);
+                transform.localPosition = resetPosition;
+                startPosition = resetPosition;
 
-                newPos = 0;
+                scrollDistance = 0;
             }
         }
         

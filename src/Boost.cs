@@ -300,8 +300,8 @@ public class Boost
 
     bool is_running = false;
     bool is_cooldown = false;
-    bool ret_flag = false;
-    bool after_ret = false;
+    bool saved_running = false;
+    bool saved_stopped = false;
     activeNoDiff = 0;
     if (data != null)
     {
@@ -311,7 +311,7 @@ public class Boost
       // examined instead.
       if(timestamp <= 0)
       {
-        after_ret = true;
+        saved_stopped = true;
         AdV_Manager.Instance.StopBoost(eType);
         Reset();
         StopBoostRunning(eType);
@@ -319,10 +319,10 @@ public class Boost
       }
       else
       {
-        ret_flag = true;
+        saved_running = true;
       }
 
-      if(ret_flag) // timestamp running
+      if(saved_running) // timestamp running
       {
         // now should we go to cooldown?
         int activeLoc = 1;
@@ -413,7 +413,7 @@ public class Boost
         }
         }
       }
-      else if(after_ret) // cooldown
+      else if(saved_stopped) // cooldown
       {
         timestamp_cool = data.f_timestamp_cool;
 

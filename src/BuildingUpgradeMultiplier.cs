@@ -20,9 +20,9 @@ public class BuildingUpgradeMultiplier : MonoBehaviour
             selectorBtns[i].onClick.AddListener(() => OnSelectorBtn(index));
         }
 
-        int si = DataManager.Instance.GetGameData().n_buildingUpgradeModifier;
-        lastSelectedIndex = si;
-        selectorBtns[si].GetComponent<Image>().sprite = selectedStates[si];
+        int savedIndex = DataManager.Instance.GetGameData().n_buildingUpgradeModifier;
+        lastSelectedIndex = savedIndex;
+        selectorBtns[savedIndex].GetComponent<Image>().sprite = selectedStates[savedIndex];
     }
 
     void OnSelectorBtn(int index)

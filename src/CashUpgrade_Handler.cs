@@ -200,10 +200,10 @@ public class CashUpgrade_Handler : MonoBehaviour
 			return;
 		}
 
-		double f_val = FileManager.Instance.GetCashUpgradeCost (arr_listIndex [index]);
+		double cost = FileManager.Instance.GetCashUpgradeCost (arr_listIndex [index]);
 
 		// Money is deducted before anything else. On failure nothing changes except a toast.
-		if (GameManager.instance.SubstractMoney (f_val)) {
+		if (GameManager.instance.SubstractMoney (cost)) {
 			// Complete the purchase
 			CompletePurchase (arr_listIndex [index]);
 
@@ -323,9 +323,9 @@ public class CashUpgrade_Handler : MonoBehaviour
 	{
 		// Relies on IncrementIndexList and RefreshObjectList having already run, so that this slot
 		// holds the next index and a null row.
-		int list_val = arr_listIndex [lastListIndex];
+		int upgradeIndex = arr_listIndex [lastListIndex];
 
-		if (list_val < FileManager.Instance.GetCashUpgradeNo () && arr_UpgradeList [lastListIndex] == null) {
+		if (upgradeIndex < FileManager.Instance.GetCashUpgradeNo () && arr_UpgradeList [lastListIndex] == null) {
 			// Set list parent
 			var item = Instantiate (prefabListItem, listParent.transform);
 
@@ -337,7 +337,7 @@ public class CashUpgrade_Handler : MonoBehaviour
 			btn.onClick.AddListener (delegate { OnBtnBuy (aux_index); });
 
 
-			SetElementsData (list_val, scriptItem);
+			SetElementsData (upgradeIndex, scriptItem);
 
 			// Register the current element to the list
 			arr_UpgradeList [lastListIndex] = item;

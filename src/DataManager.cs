@@ -193,7 +193,7 @@ public sealed class DataManager
                 p_gameSaveData.GetGameData().f_timestamp_gold_idleBonus = 0;
                 break;
             case 8:
-            // Versions 8 and 9 share one body, so a save at 8 runs it again at step 9, resetting
+            // Versions 8 and 9 share one body, so a save below 8 runs it at both steps, resetting
             // these fields twice.
             case 9:
                 p_gameSaveData.GetGameData().n_cashupgrade_startIndex = 0;

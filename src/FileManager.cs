@@ -317,20 +317,20 @@ public sealed class FileManager
             // Goal rows carry no index. They are taken in order, five per category, so the sixth
             // data row becomes category 1, goal 0.
             int goal = 0;
-            int index = 0;
+            int category = 0;
             
             for (int i = 2; i < total + 2; i++)
             {
-                // If the file has more than NO_GOALS_CAT * 5 rows, index runs past p_goalValues
+                // If the file has more than NO_GOALS_CAT * 5 rows, category runs past p_goalValues
                 // and throws.
                 if(goal>=5)
                 {
                     goal = 0;
-                    index++;
+                    category++;
                 }
 
-                p_goalValues[index].arr_goal_rewards.Insert(goal, int.Parse(grid[1, i]));
-                p_goalValues[index].arr_goal_target.Insert(goal, int.Parse(grid[2, i]));
+                p_goalValues[category].arr_goal_rewards.Insert(goal, int.Parse(grid[1, i]));
+                p_goalValues[category].arr_goal_target.Insert(goal, int.Parse(grid[2, i]));
                 goal++;
             }
         }

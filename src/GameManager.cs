@@ -202,9 +202,9 @@ public class GameManager : MonoBehaviour
         RefreshSpaceRacePointsDisp();
     }
 
-    void OnLogin(bool isTrue)
+    void OnLogin(bool success)
     {
-        Debug.Log("GPlay status: "+ isTrue);
+        Debug.Log("GPlay status: "+ success);
     }
 
     IEnumerator WaitAndGetIdleProduction(float time)
@@ -367,11 +367,11 @@ public class GameManager : MonoBehaviour
 
         DataManager.Instance.Save();
 
-        string[] s0 = new string[1];
-        s0[0] = "session_time";
-        double[] v0 = new double[1];
-        v0[0] = Time.timeSinceLevelLoad;
-        AnalyticsManager.instance.SendEvent("Quit_Game", s0, v0);
+        string[] keys = new string[1];
+        keys[0] = "session_time";
+        double[] values = new double[1];
+        values[0] = Time.timeSinceLevelLoad;
+        AnalyticsManager.instance.SendEvent("Quit_Game", keys, values);
     }
 
     private void OnApplicationFocus(bool hasFocus)
@@ -978,11 +978,11 @@ public class GameManager : MonoBehaviour
 
     public bool IsNewDay()
     {
-        int ct = GetDayNo();
+        int dayNo = GetDayNo();
 
-        if (DataManager.Instance.GetGameData().n_currentDay < ct)
+        if (DataManager.Instance.GetGameData().n_currentDay < dayNo)
         {
-            DataManager.Instance.GetGameData().n_currentDay = ct;
+            DataManager.Instance.GetGameData().n_currentDay = dayNo;
             return true;
         }
 
@@ -1024,9 +1024,9 @@ public class GameManager : MonoBehaviour
 
     public void SetNewsPopup(string data)
     {
-        int currentValue = DataManager.Instance.GetGameData().n_launchCount;
+        int launchCount = DataManager.Instance.GetGameData().n_launchCount;
 
-        if (currentValue == 0 || currentValue == 1)
+        if (launchCount == 0 || launchCount == 1)
         {
             return;
         }
@@ -1049,9 +1049,9 @@ public class GameManager : MonoBehaviour
 
     public void SetDownPopup(int data)
     {
-        int currentValue = DataManager.Instance.GetGameData().n_launchCount;
+        int launchCount = DataManager.Instance.GetGameData().n_launchCount;
 
-        if (currentValue == 0 || currentValue == 1)
+        if (launchCount == 0 || launchCount == 1)
         {
             return;
         }

@@ -61,7 +61,7 @@ public class GameplayModule : MonoBehaviour
     bool b_isUnlocked;
     bool b_isProducing;
     double f_startTime;
-    double n_productionPerSec;
+    double f_productionPerSec;
 
     BuildingData p_buildingData;
     public bool isModuleInit = false;
@@ -76,7 +76,7 @@ public class GameplayModule : MonoBehaviour
     bool b_fastProd = false;
     bool b_isPlayingProgressbar;
 
-    double tempMoney;
+    double f_lastTotalMoney;
 
     public GameplayModule(BuildingType moduleType)
     {
@@ -86,7 +86,7 @@ public class GameplayModule : MonoBehaviour
     {
         p_buildingData = DataManager.Instance.GetBuildingData(e_moduleType);
 
-        tempMoney = 0;
+        f_lastTotalMoney = 0;
 
         n_moduleLvl = p_buildingData.n_level;
         n_lvlToAdd = 1;
@@ -177,7 +177,7 @@ public class GameplayModule : MonoBehaviour
 
         p_progressLevel.SetFixedValue(AdV_Manager.Instance.GetBuildingLevelProgress(e_moduleType));
 
-        n_productionPerSec = 0;
+        f_productionPerSec = 0;
 
         btn_Upgrade.GetComponent<Button>().onClick.AddListener(OnClickUpgradeBtn);
 
@@ -257,9 +257,9 @@ public class GameplayModule : MonoBehaviour
         // they are recalculated only when money has changed and the buildings tab is focused.
         if (b_isUnlocked && DataManager.Instance.GetGameData ().n_buildingUpgradeModifier == 3 
             && Tab_Handler.instance.GetFocus() == TabEnum.TAB_BUILDINGS
-            && tempMoney != DataManager.Instance.GetGameData().f_totalMoney) 
+            && f_lastTotalMoney != DataManager.Instance.GetGameData().f_totalMoney) 
         {
-            tempMoney = DataManager.Instance.GetGameData().f_totalMoney;
+            f_lastTotalMoney = DataManager.Instance.GetGameData().f_totalMoney;
             CalculateUpgradeData(DataManager.Instance.GetGameData().n_buildingUpgradeModifier);
             RefreshMaxCost();
         }
@@ -468,21 +468,21 @@ public class GameplayModule : MonoBehaviour
     /// arr_buildingUpgradeMulti for a fixed batch size. In max mode n_lvlToAdd can be 0, which
     /// keeps the upgrade button disabled in UpdateM.
     /// </summary>
-    public void CalculateUpgradeData(int upgradeMulti) {
+    public void CalculateUpgradeData(int modifier) {
         BuildingUpgradeMaxData upgradeMaxData = new BuildingUpgradeMaxData();
 
-        if (upgradeMulti == 0) {
+        if (modifier == 0) {
             f_upgradeCost = AdV_Manager.Instance.GetBuildingUpgradeCost(e_moduleType);
             n_lvlToAdd = 1;
         }
-        else if (upgradeMulti == 3){
+        else if (modifier == 3){
             upgradeMaxData = AdV_Manager.Instance.GetBuildingMaxUpgradeCost(e_moduleType);
             f_upgradeCost = upgradeMaxData.cost;
             n_lvlToAdd = (int)upgradeMaxData.levels;
         }
         else {
-            f_upgradeCost = AdV_Manager.Instance.GetBuildingMultipleUpgradeCost(e_moduleType, DataConsts.arr_buildingUpgradeMulti[upgradeMulti], upgradeMulti);
-            n_lvlToAdd = DataConsts.arr_buildingUpgradeMulti[upgradeMulti];
+            f_upgradeCost = AdV_Manager.Instance.GetBuildingMultipleUpgradeCost(e_moduleType, DataConsts.arr_buildingUpgradeMulti[modifier], modifier);
+            n_lvlToAdd = DataConsts.arr_buildingUpgradeMulti[modifier];
         }
     }
 
@@ -558,7 +558,7 @@ public class GameplayModule : MonoBehaviour
         {
             if (b_showPerSecond)
             {
-                n_productionPerSec = f_productionQty / f_productionTime;
+                f_productionPerSec = f_productionQty / f_productionTime;
             }
         }
 
@@ -573,7 +573,7 @@ public class GameplayModule : MonoBehaviour
         }
         else
         {
-            txt_productionTime.text = Utils.FormatMoneySec(n_productionPerSec);
+            txt_productionTime.text = Utils.FormatMoneySec(f_productionPerSec);
         }
 
         if (txt_bonus != null)
@@ -709,8 +709,8 @@ public class GameplayModule : MonoBehaviour
 
         if (b_showPerSecond)
         {
-            n_productionPerSec = f_productionQty / f_productionTime;
-            txt_productionTime.text = Utils.FormatMoneySec(n_productionPerSec);
+            f_productionPerSec = f_productionQty / f_productionTime;
+            txt_productionTime.text = Utils.FormatMoneySec(f_productionPerSec);
         }
     }
 

@@ -65,10 +65,10 @@ public class Goals_Handler : MonoBehaviour, IPopup
         for (int i = 0; i < DataConsts.NO_GOALS_CAT; i++)
 		{
             script_goal[i] = arr_moduleList[i].GetComponent<SetItemData_GoldAchivement>();
-            int aux_index = i;
+            int category = i;
             // The loop variable is copied so each listener captures its own category index rather
             // than the final value of i.
-            script_goal[i].btn_claim.onClick.AddListener(() => { OnBtnClaim(aux_index); });
+            script_goal[i].btn_claim.onClick.AddListener(() => { OnBtnClaim(category); });
 
             arr_targetGoal[i] = FileManager.Instance.GetGoalTarget(i, DataManager.Instance.GetGoalData(i).n_goalIndex);
 

@@ -24,8 +24,8 @@ public class Popup_Lang : MonoBehaviour, IPopup
         {
             // Copy the loop variable so each listener keeps its own index; capturing i directly
             // would give every button the final value, 5.
-            int _i = i;
-            btn_lang[i].onClick.AddListener(() => OnBtnClick(_i));
+            int langIndex = i;
+            btn_lang[i].onClick.AddListener(() => OnBtnClick(langIndex));
         }
     }
 

@@ -79,10 +79,10 @@ public class Popup_Manager : MonoBehaviour
         {
             // Back first closes the top popup; only when nothing was open does it offer the exit
             // confirmation.
-            bool backPressed = ClosePopup(true);
+            bool popupClosed = ClosePopup(true);
 
             // if no popup closed, return to exit
-            if (!backPressed)
+            if (!popupClosed)
             {
                 Popup_Small.instance.SetContent(SmallPopUpType.POPUP_EXIT);
                 ShowPopup(PopupType.CONFIRMATION, PopupPriority.MEDIUM);

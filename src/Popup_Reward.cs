@@ -167,16 +167,16 @@ public class Popup_Reward : MonoBehaviour, IPopup
     {
         // Video and offer bonuses stack, so with both the quantity is 4 times n_sp_elem_qty. This
         // must match the amount DoActionClaim grants.
-        int mutVideo = 1;
+        int videoMultiplier = 1;
         if (hasVideoBonus)
         {
-            mutVideo = 2;
+            videoMultiplier = 2;
         }
 
-        int mutOffer = 1;
+        int offerMultiplier = 1;
         if (DataManager.Instance.GetGameData().b_offerRocketPurchased)
         {
-            mutOffer = 2;
+            offerMultiplier = 2;
         }
 
         if (p_reward.gold > 0)
@@ -204,7 +204,7 @@ public class Popup_Reward : MonoBehaviour, IPopup
                     p_cloneElement = Instantiate(prefab_Element, p_spawnPoint.transform.position, Quaternion.identity, elementParent.transform);
                     setItemData = p_cloneElement.GetComponent<Set_ItemElemM>();
                     p_sb.Length = 0;
-                    p_sb.AppendFormat(TextsConsts.txt_sp_qty, 2 * mutOffer * mutVideo * DataManager.Instance.GetConfigData().n_sp_elem_qty);
+                    p_sb.AppendFormat(TextsConsts.txt_sp_qty, 2 * offerMultiplier * videoMultiplier * DataManager.Instance.GetConfigData().n_sp_elem_qty);
                     setItemData.txt_qty.text = p_sb.ToString();
                     setItemData.icon.sprite = p_elemIcons[p_reward.elements[0]];
 
@@ -218,7 +218,7 @@ public class Popup_Reward : MonoBehaviour, IPopup
                     p_cloneElement = Instantiate(prefab_Element, p_spawnPoint.transform.position, Quaternion.identity, elementParent.transform);
                     setItemData = p_cloneElement.GetComponent<Set_ItemElemM>();
                     p_sb.Length = 0;
-                    p_sb.AppendFormat(TextsConsts.txt_sp_qty, mutOffer * mutVideo * DataManager.Instance.GetConfigData().n_sp_elem_qty);
+                    p_sb.AppendFormat(TextsConsts.txt_sp_qty, offerMultiplier * videoMultiplier * DataManager.Instance.GetConfigData().n_sp_elem_qty);
                     setItemData.txt_qty.text = p_sb.ToString();
                     setItemData.icon.sprite = p_elemIcons[p_reward.elements[i]];
 
@@ -249,16 +249,16 @@ public class Popup_Reward : MonoBehaviour, IPopup
     /// </summary>
     private void DoActionClaim()
     {
-        int mutVideo = 1;
+        int videoMultiplier = 1;
         if (hasVideoBonus)
         {
-            mutVideo = 2;
+            videoMultiplier = 2;
         }
 
-        int mutOffer = 1;
+        int offerMultiplier = 1;
         if (DataManager.Instance.GetGameData().b_offerRocketPurchased)
         {
-            mutOffer = 2;
+            offerMultiplier = 2;
         }
 
         GameManager.instance.RefreshSpaceRacePointsDisp(DataConsts.n_srp_missions);
@@ -268,11 +268,11 @@ public class Popup_Reward : MonoBehaviour, IPopup
             if (p_reward.elements[i] >= 0 && p_reward.elements[i] < DataConsts.NO_ELEM)
             {
                 Elements_Handler.instance.AddElements(p_reward.elements[i]
-                    , mutOffer * mutVideo * DataManager.Instance.GetConfigData().n_sp_elem_qty);
+                    , offerMultiplier * videoMultiplier * DataManager.Instance.GetConfigData().n_sp_elem_qty);
 
                 p_sb.Length = 0;
                 p_sb.AppendFormat(TextsConsts.txt_elemt_toast
-                    , mutOffer * mutVideo * DataManager.Instance.GetConfigData().n_sp_elem_qty
+                    , offerMultiplier * videoMultiplier * DataManager.Instance.GetConfigData().n_sp_elem_qty
                     , p_reward.elements[i]);
 
                 GameManager.instance.ShowToast(p_sb.ToString());

@@ -31,7 +31,7 @@ public class SetAspectRatio : MonoBehaviour
     public RectTransform tabShop;
     public RectTransform tabSP;
 
-    private AspectRatioFitter filter;
+    private AspectRatioFitter fitter;
     private CanvasScaler scaler;
 
     public static bool tallDisplayFlag = false;
@@ -40,7 +40,7 @@ public class SetAspectRatio : MonoBehaviour
     void Awake()
     {
         //Get script components
-        filter = gameObject.GetComponent<AspectRatioFitter>();
+        fitter = gameObject.GetComponent<AspectRatioFitter>();
         scaler = gameObject.GetComponent<CanvasScaler>();
         // 0.5625 is 9:16 portrait. For example, 1080x1920 gives 0.5625, 1080x2160 gives 0.5 and
         // 1080x2340 about 0.4615, and the last two fall inside the tall band of 0.46–0.5.
@@ -92,16 +92,16 @@ public class SetAspectRatio : MonoBehaviour
 
             // Width drives height at 9:16, and a match value of 0 scales the canvas by width.
             // Extra screen height is then left over rather than shrinking the content.
-            filter.aspectMode = AspectRatioFitter.AspectMode.WidthControlsHeight;
-            filter.aspectRatio = 0.5625f;
+            fitter.aspectMode = AspectRatioFitter.AspectMode.WidthControlsHeight;
+            fitter.aspectRatio = 0.5625f;
             scaler.matchWidthOrHeight = 0f;
             return;
         }
 
         // Screens wider than 9:16 let height drive width at the same ratio, and scaling follows
         // height.
-        filter.aspectMode = AspectRatioFitter.AspectMode.HeightControlsWidth;
-        filter.aspectRatio = 0.5625f;
+        fitter.aspectMode = AspectRatioFitter.AspectMode.HeightControlsWidth;
+        fitter.aspectRatio = 0.5625f;
         scaler.matchWidthOrHeight = 1f;
     }
 }

@@ -69,8 +69,8 @@ public class SetBoostElement : MonoBehaviour
         // eulerAngles.y is read in world space and Rotate defaults to local space, so this assumes
         // the parent has no y rotation.
         var from = progressBarImg.GetComponent<RectTransform>().eulerAngles.y;
-        var dt = target - from;
-        progressBarImg.GetComponent<RectTransform>().Rotate(new Vector3(0, dt, 0));
+        var delta = target - from;
+        progressBarImg.GetComponent<RectTransform>().Rotate(new Vector3(0, delta, 0));
     }
 
     public void SetProgressBarValue(float val)

@@ -31,9 +31,9 @@ public class SetItemData_Managers : MonoBehaviour
         btn_Buy.GetComponent<Button>().onClick.AddListener(OnBtnBuy);
     }
 
-    public void SetManagerBuilding(int val)
+    public void SetManagerBuilding(int building)
     {
-        type = val;
+        type = building;
     }
 
 	public void OnBtnBuy()

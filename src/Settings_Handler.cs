@@ -324,9 +324,9 @@ public class Settings_Handler : MonoBehaviour, IPopup
         }
     }
 
-    private void OnLogin(bool isTrue)
+    private void OnLogin(bool success)
     {
-        Debug.Log("GPlay status: " + isTrue);
+        Debug.Log("GPlay status: " + success);
     }
 
     public void OnAchievBtn()

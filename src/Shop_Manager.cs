@@ -128,11 +128,11 @@ public class Shop_Manager : MonoBehaviour, IPopup {
 			item.txt_goldQty.text = "1600";
 			item.txt_price.text = IAP_Manager.instance.GetPriceExtensionForItem (6);
 
-			Button element = cloneItems[index].GetComponentInChildren<Button> ();
+			Button button = cloneItems[index].GetComponentInChildren<Button> ();
 			// Copied into a local so each listener keeps its own index rather than the changing
 			// loop variable.
 			int indexBTN = index;
-			element.onClick.AddListener (() => OnBtnClick (indexBTN));
+			button.onClick.AddListener (() => OnBtnClick (indexBTN));
 		}
 
 		index++;
@@ -143,9 +143,9 @@ public class Shop_Manager : MonoBehaviour, IPopup {
 			item.txt_goldQty.text = DataManager.Instance.GetConfigData().n_starterPack_gold.ToString();
 			item.txt_price.text = IAP_Manager.instance.GetPriceExtensionForItem (8);
 
-			Button element = cloneItems[index].GetComponentInChildren<Button> ();
+			Button button = cloneItems[index].GetComponentInChildren<Button> ();
 			int indexBTN = index;
-			element.onClick.AddListener (() => OnBtnClick (indexBTN));
+			button.onClick.AddListener (() => OnBtnClick (indexBTN));
 		}
 
 		for (int i = 0; i < NO_ITEMS; i++) {
@@ -156,9 +156,9 @@ public class Shop_Manager : MonoBehaviour, IPopup {
 			item.txt_price.text = IAP_Manager.instance.GetPriceExtensionForItem (i);
 			item.icon_gold.sprite = arr_goldPacks[i];
 
-			Button element = cloneItems[i].GetComponentInChildren<Button> ();
-			int index2 = i;
-			element.onClick.AddListener (() => OnBtnClick (index2));
+			Button button = cloneItems[i].GetComponentInChildren<Button> ();
+			int indexBTN = i;
+			button.onClick.AddListener (() => OnBtnClick (indexBTN));
 		}
 	}
 

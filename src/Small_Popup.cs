@@ -37,7 +37,7 @@ public class Popup_Small : MonoBehaviour, IPopup
     private SetItemData_Confirm scriptPrefab;
     private int gold_index = -1;
     private SmallPopUpType etype;
-    private double val;
+    private double pendingAmount;
     private GoldUpgradeType purchase_type;
     private bool noHide;
     private StringBuilder sb;
@@ -139,7 +139,7 @@ public class Popup_Small : MonoBehaviour, IPopup
     /// </summary>
     private void DoActionNo()
     {
-        val = 0;
+        pendingAmount = 0;
         gold_index = -1;
     }
 
@@ -155,7 +155,7 @@ public class Popup_Small : MonoBehaviour, IPopup
     public void SetContent(SmallPopUpType type, double amount = 0, int index = -1, bool doNotHide = false)
     {
         etype = type;
-        val = amount;
+        pendingAmount = amount;
         noHide = doNotHide;
 
         // Only one content clone exists at a time. The previous clone is destroyed before a new

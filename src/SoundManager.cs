@@ -38,13 +38,13 @@ public class SoundManager : MonoBehaviour
     {
     }
 
-    public void PlaySFX(SFX audioClip)
+    public void PlaySFX(SFX sfx)
     {
         if (playSound)
         {
             // The enum value indexes sfxList, so the list order must match SFX. Replacing the clip
             // cuts off any effect still playing.
-            sfxSource.clip = sfxList[(int)audioClip];
+            sfxSource.clip = sfxList[(int)sfx];
             sfxSource.Play();
         }
     }
