@@ -145,7 +145,7 @@ public class Popup_Small : MonoBehaviour, IPopup
 
     private void SetPrefabData(GameObject prefabCLone)
     {
-        scriptPrefab = prefabCLone.gameObject.GetComponent<SetItemData_Confirm>();
+        scriptPrefab = prefabCLone.GetComponent<SetItemData_Confirm>();
         // The clone is new on every SetContent call, so only one listener is ever attached to its
         // Yes button.
         scriptPrefab.btn_Yes.onClick.AddListener(OnClickYes);
